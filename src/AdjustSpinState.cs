@@ -1,0 +1,9 @@
+using MStateMachine;
+using CMD;
+
+/// <summary>
+/// Adds no behaviour beyond the base State.
+/// </summary>
+public class AdjustSpinState : State<PoolAIBase>
+{
+}

@@ -1,0 +1,10 @@
+using CMD;
+using UnityEngine;
+
+/// <summary>
+/// Declares no behaviour beyond the base State.
+/// </summary>
+public class NetState_Sync_InPvp : State<NetMgr>
+{
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/**
+ * 效果对象
+ */
+public class TestDb : DynamicObject
+{
+
+    
+}

@@ -1,0 +1,22 @@
+using MStateMachine;
+using CMD;
+
+/// <summary>
+/// Empty state: entering, updating and leaving do nothing.
+/// </summary>
+public class Turn2EndState : State<TourVsMatchGroupCtr>
+{
+    public override void Enter(TourVsMatchGroupCtr t)
+    {
+
+    }
+
+    public override void Execute(TourVsMatchGroupCtr t)
+    {
+    }
+
+    public override void Exit(TourVsMatchGroupCtr t)
+    {
+
+    }
+}

@@ -1,0 +1,20 @@
+using MStateMachine;
+
+/// <summary>
+/// Empty state: entering, updating and leaving do nothing.
+/// </summary>
+public class Turn3EndState : State<TourVsMatchGroupCtr>
+{
+    public override void Enter(TourVsMatchGroupCtr t)
+    {
+
+    }
+
+    public override void Execute(TourVsMatchGroupCtr t)
+    {
+    }
+
+    public override void Exit(TourVsMatchGroupCtr t)
+    {
+    }
+}
