@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using com.point.protobuf;
+using DG.Tweening;
 
 //AchGroupCtr
 public class AchGroupCtr : DoTweenAnimationPanel

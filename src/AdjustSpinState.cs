@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 
 /// <summary>
 /// Adds no behaviour beyond the base State.

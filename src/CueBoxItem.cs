@@ -67,7 +67,7 @@ public class CueBoxItem : MonoBehaviour {
 	void OpenBox()
 	{
 		DealMgr.Instance().OpenBox(id);
-		AchievementMgr.Instance().CheckUnlock(AchievementType.MALL_BUY, 1);
+		AchievementMgr.Instance().CheckUnlock(AchVisitId.OPEN_BOX, 1);
 		
 		AudioManager.PlaySound_Btn();
 		//统计

@@ -189,8 +189,8 @@ public class CueData
     }
     private void UpdatePorperty_Str()
     {
-        Str_Force = (int)Var.GetCueForce(m_Force) + "";
-        Str_Spin = Var.GetCueSpin(m_Spin).ToString("f3");
+        Str_Force = (int)Var.GetCueForce(m_Force, 1) + "";
+        Str_Spin = Var.GetCueSpin(m_Spin, 1).ToString("f3");
         Str_Time = "+" + m_Time + "s / shot";
         Str_Aim = Var.GetCueAimLength(m_Aim).ToString("f3");
     }

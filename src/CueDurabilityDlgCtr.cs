@@ -160,10 +160,9 @@ public class CueDurabilityDlgCtr : DoTweenAnimationPanel
 	{
 		//验证货币是否足够
 		AudioManager.PlaySound_Btn();
-		int priceType = cueData.m_PriceType;
-		int price = cueData.m_Price;
-		// The check uses m_PriceType and m_Price, while the label shows m_Charge. On failure the
-		// dialog stays open.
+		// A recharge costs m_Charge coins, as the label shows. On failure the dialog stays open.
+		int priceType = Var.ITEM_TYPE_COIN;
+		int price = cueData.m_Charge;
 		if (!DealMgr.Instance().CheckCanBuy(priceType, price))
 		{
 			return;

@@ -558,11 +558,11 @@ public class CueGroupCtr : MonoBehaviour
     {
         if (lastRotatingVCueItem != null)
         {
-            lastRotatingVCueItem.Rotating_ShowFront();
+            lastRotatingVCueItem.Rotating_ShowFront(0.5f);
         }
         else
         {
-            vItems[id].Rotating_ShowBack();
+            vItems[id].Rotating_ShowBack(0.5f);
         }
     }
 
@@ -570,7 +570,7 @@ public class CueGroupCtr : MonoBehaviour
     {
         if (lastRotatingVCueItem != null)
         {
-            lastRotatingVCueItem.Rotating_ShowFront();
+            lastRotatingVCueItem.Rotating_ShowFront(0.5f);
         }
     }
 

@@ -107,8 +107,9 @@ public class CueItemBack : MonoBehaviour {
 		}
 		
 		
-		int priceType = cueData.m_PriceType;
-		int priceNum = cueData.m_Price;
+		// A recharge costs m_Charge coins.
+		int priceType = Var.ITEM_TYPE_COIN;
+		int priceNum = cueData.m_Charge;
 		
 		if(!DealMgr.Instance().CheckCanBuy(priceType, priceNum))
 		{

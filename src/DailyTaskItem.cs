@@ -1,8 +1,4 @@
 using UnityEngine;
-using TableTool;
-using MegaFiestaNet;
-using com.point.netmsg;
-using com.point.protobuf;
 
 public class DailyTaskItem : MonoBehaviour 
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using TableTool;
-using com.point.netmsg;
 
 /// <summary>
 /// 动态特效

@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 
 /// <summary>
 /// Idle state with no behaviour; relogin and sync failures park PoolCtr here.

@@ -194,7 +194,7 @@ public class Flurry
 		
 		switch(data.poolType)
 		{
-			case PoolData.POOL_8BALL:
+			case PoolType.EIGHTBALL:
 				if(data.isTour)
 				{
 					// Match events are logged only on the first tour turn, so one tournament
@@ -230,7 +230,7 @@ public class Flurry
 					}
 				}
 				break;
-			case PoolData.POOL_9BALL:
+			case PoolType.NINEBALL:
 				// 9-ball has no tour branch here, so 9-ball tour games are logged as 1v1 events.
 				FlurryLogEvent(MODE_9BALL_1V1_START, data.GetModeSubId());
 				FlurryLogEvent(MODE_9BALL_1V1_MATCH, data.isOpponentAI?0:1);
@@ -252,7 +252,7 @@ public class Flurry
 		SettingData setting = GameData.Instance().settingData;
 		switch(data.poolType)
 		{
-			case PoolData.POOL_8BALL:
+			case PoolType.EIGHTBALL:
 				if(data.isTour)
 				{
 					// Uses the same packing as the start event so that starts and finishes per
@@ -277,7 +277,7 @@ public class Flurry
 					}
 				}				
 				break;
-			case PoolData.POOL_9BALL:
+			case PoolType.NINEBALL:
 				FlurryLogEvent(MODE_9BALL_1V1_FINISH, data.GetModeSubId());
 				FlurryLogEvent(MODE_9BALL_1V1_RESULT, data.isWin?1:0);
 				if(setting.first9BallFinish)
@@ -294,7 +294,7 @@ public class Flurry
 	//离线统计：对局开始
 	public static void Statis_Mode_Start_OffLine(PoolData data)
 	{
-		if(data.poolType == PoolData.POOL_8BALL)
+		if(data.poolType == PoolType.EIGHTBALL)
 		{
 			if(!data.isOpponentAI)
 			{
@@ -305,7 +305,7 @@ public class Flurry
 				FlurryLogEvent(MODE_8BALL_OFF_1VC, 1);
 			}
 		}
-		else if(data.poolType == PoolData.POOL_9BALL)
+		else if(data.poolType == PoolType.NINEBALL)
 		{
 			if(!data.isOpponentAI)
 			{

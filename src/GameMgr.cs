@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Google.ProtocolBuffers.ProtoBufMsg;
 using System.Collections.Generic;
 
 

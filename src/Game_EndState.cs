@@ -1,4 +1,3 @@
-using CMD;
 using MStateMachine;
 using UnityEngine;
 

@@ -183,10 +183,7 @@ public class HelpInfoGroupCtr : DoTweenAnimationPanel
 
         if (curTipId == tipId)
         {
-            // HideTip already advances once, and OnNext advances again, so two steps are taken
-            // unless the sequence is finished.
             HideTip();
-            OnNext();
             curTipId = -1;
         }
     }

@@ -132,7 +132,7 @@ public class LimitedTimeDlgCtr : DoTweenAnimationPanel
 		leftTime_UILable.text = TimeUtil.GetTimeString_hms(dt / 1000);
 			
 		// The ad-free badge is only ever hidden here, never shown again.
-		if (GameData.Instance().playerData.isAdFree)
+		if (GameData.Instance().IsAdFree())
 		{
 			Util3D.SetItemVisible(adFree_UISprite, false);
 		}

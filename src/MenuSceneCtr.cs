@@ -1,5 +1,5 @@
 using UnityEngine;
-using Google.ProtocolBuffers.ProtoBufMsg;
+using MStateMachine;
 
 //	菜单场景控制器
 //	现在场景中只有主界面需要控制，切换

@@ -19,10 +19,10 @@ public class NetMgr:BaseNetMgr , INetMessageCallback  {
     public const string HOST= "pool3d.server.example";
 
     /// <summary>
-    /// Defaults to the host name; SetLocServer and SetS1Server overwrite it with an entry from
+    /// Defaults to the POOL_SERVER environment variable when set, else the host name; SetLocServer and SetS1Server overwrite it with an entry from
     /// HOSTIPS, and the change applies to the next Connect.
     /// </summary>
-    public string SEVER = NetMgr.HOST;
+    public string SEVER = Environment.GetEnvironmentVariable("POOL_SERVER") ?? NetMgr.HOST;
     /// <summary>
     /// Entries are picked by index; the TEST to C_S2 constants match these positions, and
     /// SetLocServer and SetS1Server read indexes 3 and 1.

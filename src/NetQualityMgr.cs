@@ -33,7 +33,7 @@ public class NetQualityMgr
         get { return m_NetQualityState; }
     }
 
-    private DisConnectReason m_DisConnectReson = DisConnectReason.UKNOWN;
+    private DisConnectReason m_DisConnectReson = DisConnectReason.NONE;
     public DisConnectReason M_DisConnectReson
     {
         get { return m_DisConnectReson; }

@@ -23,7 +23,7 @@ public class NetQualityMgrByHeartbeat
     private int m_UnreachableTimes = 0; //服务器不可达次数
 
     private NetQualityState m_NetQualityState = NetQualityState.BEST;
-    private DisConnectReason m_DisConnectReson = DisConnectReason.UKNOWN;
+    private DisConnectReason m_DisConnectReson = DisConnectReason.NONE;
 
 
     public float M_Delay

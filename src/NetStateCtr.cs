@@ -1,5 +1,4 @@
 using UnityEngine;
-using TableTool;
 
 /// <summary>
 /// 网络状态

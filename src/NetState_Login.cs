@@ -1,5 +1,5 @@
-using CMD;
 using UnityEngine;
+using MStateMachine;
 
 /// <summary>
 /// Login with retries: after 1 s of display time, reacts to connect and login results until
@@ -87,7 +87,7 @@ public class NetState_Login : State<NetMgr>
         t.SetNetState(null);
         if (!NData.playOnOffline)
         {
-            UIMgr2D.Instance().infPanelCtr.HideConnectLoading();
+            UIMgr2D.Instance().infPanelCtr.HideConnectLoading(true);
             ConnectFailedDlgCtr tmpDlg = UIMgr2D.Instance().dlgPanelCtr.connectFailedDlgCtr;
             tmpDlg.Show(NetMgr.Instance().GetDisConnectReason(), false);
             tmpDlg.Delegate_OnTry = GameMgr.Instance().M_MenuSceneCtr.ReStartLogin;
@@ -116,7 +116,7 @@ public class NetState_Login : State<NetMgr>
             if (t.Callback_LoginSuccess != null)
                 t.Callback_LoginSuccess();
 
-            NetMgr.Instance().Sync();
+            NetMgr.Instance().Sync(null, -1, -1, -1);
 
             Debug.Log(" *** login success ***");
             GameMgr.Instance().M_MenuSceneCtr.CheckTutorial();

@@ -1,5 +1,5 @@
-using CMD;
 using UnityEngine;
+using MStateMachine;
 
 /// <summary>
 /// Reconnect during a PvP match: success needs both login and a finished data sync, and a sync
@@ -76,7 +76,7 @@ public class NetState_Reconnect_InPvp : State<NetMgr>
     private void Failed(NetMgr t)
     {
         t.SetNetState(null);
-        UIMgr2D.Instance().infPanelCtr.HideConnectLoading();
+        UIMgr2D.Instance().infPanelCtr.HideConnectLoading(true);
         UIMgr2D.Instance().dlgPanelCtr.tipDlgCtr.Show(NetMgr.Instance().GetDisConnectReason());
         Debug.Log(" *** rennect failed  ***");
     }
@@ -84,7 +84,7 @@ public class NetState_Reconnect_InPvp : State<NetMgr>
     private void Success(NetMgr t)
     {
         t.SetNetState(null);
-        UIMgr2D.Instance().infPanelCtr.HideConnectLoading();
+        UIMgr2D.Instance().infPanelCtr.HideConnectLoading(true);
         if (t.Callback_ConnectSucess != null)
             t.Callback_ConnectSucess();
         Debug.Log(" *** rennect success ***");

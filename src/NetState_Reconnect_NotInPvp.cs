@@ -1,5 +1,5 @@
-using CMD;
 using UnityEngine;
+using MStateMachine;
 
 /// <summary>
 /// Reconnect outside PvP: same timing and retry rules as login, but with the reconnect timeout and
@@ -81,7 +81,7 @@ public class NetState_Reconnect_NotInPvp : State<NetMgr>
         t.SetNetState(null);
         if (!NData.playOnOffline)
         {
-            UIMgr2D.Instance().infPanelCtr.HideConnectLoading();
+            UIMgr2D.Instance().infPanelCtr.HideConnectLoading(true);
 
             ConnectFailedDlgCtr tmpDlg = UIMgr2D.Instance().dlgPanelCtr.connectFailedDlgCtr;
 

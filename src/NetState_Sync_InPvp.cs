@@ -1,5 +1,5 @@
-using CMD;
 using UnityEngine;
+using MStateMachine;
 
 /// <summary>
 /// Declares no behaviour beyond the base State.

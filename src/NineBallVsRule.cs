@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.zenradex.proto;
 using System;
-using mivivex;
 using Random = UnityEngine.Random;
 public class NineBallVsRule : VSRule
 {

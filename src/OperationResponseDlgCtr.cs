@@ -262,11 +262,11 @@ public class OperationResponseDlgCtr : DoTweenAnimationPanel {
 
                 this.SetItemVisible( result_UILabel, true );
                 break;
-            // Unlike the other failures this case does not show the result label, so only the
-            // failure title appears.
             case (int)CCBuyItemResponse.Types.RESULT.ALREADY_HAVE:
                 operation_UILabel.text = "Purchase Falied!";
                 result_UILabel.text = "Item has owned.";
+
+                this.SetItemVisible( result_UILabel, true );
                 break;
             case (int)CCBuyItemResponse.Types.RESULT.LEVEL_DEFICIENCY:
 
@@ -664,8 +664,8 @@ public class OperationResponseDlgCtr : DoTweenAnimationPanel {
                 break;
             case (int)CCFacebookLinkResponse.Types.RESULT.UPDATE_PLAYER_FAILIED:
 
-                operation_UILabel.text = "Link Successfully!";
-                result_UILabel.text = "Update Player date successfully.";
+                operation_UILabel.text = "Link Failed!";
+                result_UILabel.text = "Update Player date failed.";
                 this.SetItemVisible( result_UILabel, true );
                 break;
             case (int)CCFacebookLinkResponse.Types.RESULT.AUTH_FAILED:

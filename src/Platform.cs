@@ -100,9 +100,9 @@ public class Platform : MonoBehaviour
     public void HandleGetIp(string ip)
     {
         IP = ip;
-        // The IP update goes to the server only for a valid IP while not yet logged in; HandledIP
-        // is read here but never set in this class.
-        if (Var.IsIPValid(IP) && !HandledIP && GameData.Instance().netData.loginState == LoginState.UNLOGIN )
+        // The IP update goes to the server only for a valid IP once logged in; HandledIP is read
+        // here but never set in this class.
+        if (Var.IsIPValid(IP) && !HandledIP && GameData.Instance().netData.loginState == LoginState.SUCCESS )
         {
             NetMgr.Instance().UpdateIpRequest();
         }
@@ -155,9 +155,9 @@ public class Platform : MonoBehaviour
         string _packageName = _items[1];
         string _token = _items[2];
         string _payLoad = _items[3];
-        // The purchase is forwarded only while the login state is UNLOGIN; in any other state it
-        // is logged but not sent to DealMgr.
-        if (GameData.Instance().netData.loginState == LoginState.UNLOGIN)
+        // The purchase is forwarded only once logged in; in any other state it is logged but not
+        // sent to DealMgr.
+        if (GameData.Instance().netData.loginState == LoginState.SUCCESS)
         {
             DealMgr.Instance().BuyPurchaseItem(_packageName, _productId, _token, _payLoad, true);
         }

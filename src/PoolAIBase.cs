@@ -1058,8 +1058,7 @@ public class PoolAIBase : PoolAI
             float distance = 80f + PoolRule.BALL_RADIUS;
             distance *= distance;
             int j;
-            // Only the first six pocket points are tested for nearness here.
-            for (j = 0; j < 6; j++)
+            for (j = 0; j < quickholesPosition.Length / 2; j++)
             {
                 float holeImaginex = quickholesPosition[j * 2];
                 float holeImaginey = quickholesPosition[j * 2 + 1];
@@ -1070,7 +1069,7 @@ public class PoolAIBase : PoolAI
                     break;
                 }
             }
-            if (j < 6)
+            if (j < quickholesPosition.Length / 2)
             {
                 continue;
             }

@@ -80,7 +80,7 @@ public class PoolBall : PoolObject
 
 	public bool IsMoving()
 	{
-		if(vx>5||vy>5)
+		if(Mathf.Abs(vx)>5||Mathf.Abs(vy)>5)
 		   return true;
 		return false;
 	}

@@ -142,13 +142,14 @@ public class PoolCtr : MonoBehaviour, RuleListener
                     m_PoolRule = new NineBallVsRule();
                     m_PoolAI = new PoolAI9Ball(this);
                     break;
-                // Snooker and tutorial create no AI. m_PoolAI keeps whatever object the previous
-                // type left, and _Reset calls it without a null check.
+                // Snooker creates no AI. The tutorial plays 8-ball (TutorialRule derives from
+                // EightBallVsRule), so it takes the 8-ball AI.
                 case 2:
                     m_PoolRule = new SnookerVsRule();
                     break;
                 case 100:
                     m_PoolRule = new TutorialRule();
+                    m_PoolAI = new PoolAI8Ball(this);
                     break;
             }
             DestoryBalls();
@@ -2892,11 +2893,11 @@ public class PoolCtr : MonoBehaviour, RuleListener
     {
         if (isFine)
         {
-            NetMgr.Instance().Pvp((int) PT.CAMERA_3D_FINE_ADJUSTT, -1, -1f, -1f, -1f, -1f, null, -1, CSf.IdealPitch, CSf.IdealYaw);
+            NetMgr.Instance().Pvp((int) PT.CAMERA_3D_FINE_ADJUSTT, -1, -1f, -1f, -1f, -1f, null, -1, CSf.IdealPitch, CSf.IdealYaw, -1, -1, false);
         }
         else
         {
-            NetMgr.Instance().Pvp((int) PT.CAMERA_3D_ADJUSTT, -1, -1f, -1f, -1f, -1f, null, -1, CSf.IdealPitch, CSf.IdealYaw);
+            NetMgr.Instance().Pvp((int) PT.CAMERA_3D_ADJUSTT, -1, -1f, -1f, -1f, -1f, null, -1, CSf.IdealPitch, CSf.IdealYaw, -1, -1, false);
         }
     }
     /// <summary>
@@ -3278,12 +3279,12 @@ public class PoolCtr : MonoBehaviour, RuleListener
             }
             else
             {
-                m_PoolAI.pitch = CSf.Pitch;
+                m_PoolAI.targetPitch = CSf.Pitch;
             }
         }
         else
         {
-            m_PoolAI.pitch = CSf.Pitch;
+            m_PoolAI.targetPitch = CSf.Pitch;
         }
         m_PoolAI.targetPitch = Mathf.Clamp(m_PoolAI.targetPitch, CSf.minPitch, CSf.maxPitch);
         m_PoolAI.pitch = CSf.Pitch;

@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using mivivex;
 public class PoolRule : IIRule
 {
 	public const int STATE_WAITING = 1;

@@ -1,5 +1,4 @@
 using System.Collections;using System.Collections.Generic;using UnityEngine;
-using RalmeTraGame2D.Core;
 using DG.Tweening; 
 public class PoolTable : PoolObject
 {

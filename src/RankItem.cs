@@ -22,8 +22,8 @@ public class RankItem : ScrollItem {
         {
             Util3D.SetItemVisible(rankId_UILabel, false);
             Util3D.SetItemVisible(rankId_UISprite, true);
-            // Top three get medal sprites: rank 0 gives "no3_Icon", rank 2 gives "no1_Icon".
-            rankId_UISprite.spriteName = "no" + (3 - id) + "_Icon";
+            // Top three get medal sprites: rank 0 gives "no1_Icon", rank 2 gives "no3_Icon".
+            rankId_UISprite.spriteName = "no" + (id + 1) + "_Icon";
         }
         else
         {

@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 using UnityEngine;
 
 /// <summary>
@@ -84,7 +83,7 @@ public class ReLoginState : State<PoolCtr>
     /// </summary>
     private void Success(PoolCtr t)
     {
-        UIMgr2D.Instance().infPanelCtr.HideConnectLoading();
+        UIMgr2D.Instance().infPanelCtr.HideConnectLoading(true);
 
         if (Callback_LoginSuccess != null)
             Callback_LoginSuccess();

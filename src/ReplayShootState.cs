@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 
 public class ReplayShootState : State<PoolCtr>
 {

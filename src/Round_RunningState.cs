@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 using UnityEngine;
 
 public class Round_RunningState : State<PoolCtr>

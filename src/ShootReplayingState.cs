@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 
 /// <summary>
 /// 解决杆法增加的一个回合重放的状态

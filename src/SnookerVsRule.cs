@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.zenradex.proto;
-using mivivex;
 //斯诺克
 public class SnookerVsRule : VSRule
 { 

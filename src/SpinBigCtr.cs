@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Com.Renrarel.Online;
 
 /// <summary>
 /// 拨杆
@@ -208,7 +207,7 @@ public class SpinBigCtr : MonoBehaviour
         if (GameData.Instance().poolData.isNetVs)
         {
             // Tells the peer the spin pad was opened; the peer runs OnNetResponseShow.
-            NetMgr.Instance().Pvp((int)Code.PING_CUE_REQ_OPERTYPE_SPIN);
+            NetMgr.Instance().Pvp((int)PT.SPIN_SHOW, -1, -1f, -1f, -1f, -1f, null);
         }
 
     }

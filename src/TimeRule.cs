@@ -1,5 +1,4 @@
 using UnityEngine;
-using mivivex;
 public class TimeRule : PoolRule
 {
 	/// <summary>

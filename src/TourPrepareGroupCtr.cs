@@ -1,8 +1,5 @@
 using UnityEngine;
-using ProtoBuf;
-using ProtoBuf.Meta;
 using Google.ProtocolBuffers;
-using DataBase;
 using DG.Tweening;
 
 /// <summary>

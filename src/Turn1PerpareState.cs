@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 
 /// <summary>
 /// Empty state: entering, updating and leaving do nothing.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using mivivex;
 public class TutorialRule : EightBallVsRule
 {
 	private bool pooledBall1;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Move_Sliding_Lib;
 
 /// <summary>
 /// Matchmaking panel. ShowIn starts the search scroll and the wait clock. A matchState of SUCCESS

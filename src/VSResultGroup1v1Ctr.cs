@@ -565,13 +565,13 @@ public class VSResultGroup1v1Ctr : DoTweenAnimationPanel
       
         switch (PData.poolType)
         {
-            case (int)PoolType.EIGHT_BALL:
+            case (int)PoolType.EIGHTBALL:
                 if(PData.isTour)
                     UpdateUI_8Ball_Tour_Enter();
                 else
                     UpdateUI_8Ball_Enter();
                 break;
-            case (int)PoolType.NINE_BALL:
+            case (int)PoolType.NINEBALL:
                 if (PData.isTour)
                     UpdateUI_9Ball_Tour_Enter();
                 else

@@ -154,8 +154,7 @@ public class VSRule : PoolRule
     }
     /// <summary>
     /// True when ball id is a legal target for the current player. On the break any object ball
-    /// counts. On an open table the 8 counts only when balls 1 to 14 except 8 are gone; ball 15 is
-    /// not checked.
+    /// counts. On an open table the 8 counts only when balls 1 to 15 except 8 are gone.
     /// </summary>
     public override bool isAvailableTarget(RoundState state, PoolBall[] balls, int id)
     {
@@ -168,7 +167,7 @@ public class VSRule : PoolRule
             case 1:
                 if (id == 8)
                 {
-                    for (int i = 1; i < 15; i++)
+                    for (int i = 1; i <= 15; i++)
                     {
                         if (i == 8) continue;
                         if (balls[i].isAvailable)

@@ -226,7 +226,8 @@ public class Var
 	public static float 	CUE_AIM_UNIT_BASE = 5;
 	public static float 	CUE_AIM_UNIT_MAX = 10 + CUE_AIM_UNIT_BASE;
 
-	public static int 		STATUS_OK = 1;
+	public const int 		STATUS_OK = 1;
+	public const int 		STATUS_CD = 5;
 	public static int 		STATUS_ERROR = 0;
 
 	public static int 		REASON_CUE_BALL = 1;

@@ -1,5 +1,4 @@
 using MStateMachine;
-using CMD;
 using UnityEngine;
 
 public class VsMatchState : State<MenuSceneCtr>
@@ -27,7 +26,7 @@ public class VsMatchState : State<MenuSceneCtr>
         if (time < validTime)
         {
             //处理读取中的比赛类型
-            if (GameData.Instance().netData.matchState == MatchState.SnecMatchAcc)
+            if (GameData.Instance().netData.matchState == MatchState.SUCCESS)
             {
                 //最终开始比赛
                 GameMgr.Instance().StartPlay();

@@ -1,0 +1,1 @@
+public class NetMgrTest { public static NetMgrTest Instance() { return null; } public void CreateTestServer() { } public void Colse() { } }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The request side of a SocketCallBack pair.
+/// </summary>
+public class TRequestMessage
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The response side of a SocketCallBack pair.
+/// </summary>
+public class TResponseMessage
+{
+}

@@ -1,0 +1,1 @@
+// TEMPORARY declaration shells (issue 5); replaced by real files.

@@ -1,0 +1,142 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Screens driven through their handlers, with the few widgets each one touches made here.
+/// </summary>
+public class UiTests
+{
+    static void Step(int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Step();
+        }
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    static T Widget<T>(GameObject parent, string name) where T : Component
+    {
+        return Child(parent, name).AddComponent<T>();
+    }
+
+    /// <summary>
+    /// The settings dialog with what its show, hide and UpdateUI touch; its fades run on the
+    /// widget on its own object.
+    /// </summary>
+    static SettingDlgCtr MakeSettingDlg()
+    {
+        GameData.Load();
+        GameObject go = new GameObject("SettingDlg");
+        go.AddComponent<UIWidget>();
+        SettingDlgCtr dlg = go.AddComponent<SettingDlgCtr>();
+        dlg.content = Child(go, "content");
+        dlg.creditsContent = Child(go, "credits");
+        dlg.commonContent = Child(go, "common");
+        dlg.music_UISprite = Widget<UISprite>(go, "music");
+        dlg.sound_UISprite = Widget<UISprite>(go, "sound");
+        dlg.notif_UISprite = Widget<UISprite>(go, "notif");
+        dlg.facebook_UISprite = Widget<UISprite>(go, "facebook");
+        dlg.facebook_Btn = Widget<UIButton>(go, "facebookBtn");
+        dlg.fb_Dsp_Title_UILabel = Widget<UILabel>(go, "fbTitle");
+        dlg.fb_Dsp_Content_UILabel = Widget<UILabel>(go, "fbContent");
+        return dlg;
+    }
+
+    /// <summary>
+    /// A dialog opened on the play scene goes on its panel stack; back pops it and plays its hide
+    /// (pop to 1.1, shrink to 0.4 with the fade, 0.7 s), after which it is hidden.
+    /// </summary>
+    [Fact]
+    public void BackOnThePlaySceneHidesTheDialogOnTopOfItsPanelStack()
+    {
+        Engine.Reset();
+        SettingDlgCtr dlg = MakeSettingDlg();
+        GameObject sceneGo = new GameObject("PlaySceneCtr");
+        // Left inactive: its Awake would set up the pool table and cameras.
+        sceneGo.SetActive(false);
+        PlaySceneCtr scene = sceneGo.AddComponent<PlaySceneCtr>();
+
+        scene.AddPanel(dlg);
+        dlg.ShowIn(0.5f);
+        Step(60);
+        Assert.True(dlg.M_IsVisible);
+        Assert.Equal(1f, dlg.GetComponent<UIWidget>().alpha, 3);
+
+        scene.OnBack();
+        Assert.Null(scene.CurPanel());
+        Step(30);
+        Assert.True(dlg.gameObject.activeSelf);
+        Step(30);
+        Assert.False(dlg.gameObject.activeSelf);
+        Assert.False(dlg.M_IsVisible);
+        Assert.Equal(0.4f, dlg.content.transform.localScale.x, 3);
+    }
+
+    /// <summary>
+    /// Cards stand 400 apart; a drag of 650 to the left rests nearest the third card (800), so on
+    /// release the carousel springs there and selects it. A drag past the first card comes back
+    /// to it.
+    /// </summary>
+    [Fact]
+    public void MainCarouselSnapsToTheNearestCardAfterADrag()
+    {
+        Engine.Reset();
+        MainGroupDragCtr drag = new GameObject("mainGroupDrag").AddComponent<MainGroupDragCtr>();
+        drag.containerTf = Child(drag.gameObject, "container").transform;
+        for (int id = 3; id >= 0; id--)
+        {
+            Widget<ScrollItem>(drag.containerTf.gameObject, "card" + id).id = id;
+        }
+        drag.Show(0);
+        Step(5);
+
+        drag.OnPress(true);
+        drag.OnDrag(new Vector2(-300f, 0f));
+        Step(1);
+        drag.OnDrag(new Vector2(-350f, 0f));
+        Step(1);
+        drag.OnPress(false);
+        Step(60);
+
+        Assert.Equal(2, drag.M_CurSelectedId);
+        Assert.Equal(800f, drag.GetOffset().x, 2);
+        Assert.Equal(800f, drag.GetScrollItem(2).transform.localPosition.x, 2);
+
+        drag.OnPress(true);
+        drag.OnDrag(new Vector2(1500f, 0f));
+        drag.OnPress(false);
+        Step(60);
+        Assert.Equal(0, drag.M_CurSelectedId);
+        Assert.Equal(0f, drag.GetOffset().x, 2);
+    }
+
+    /// <summary>
+    /// The sound switch flips the setting and its sprite; GameData.Save writes the records that
+    /// the next launch loads.
+    /// </summary>
+    [Fact]
+    public void SoundSwitchedOffInTheSettingsIsKeptBySave()
+    {
+        Engine.Reset();
+        SettingDlgCtr dlg = MakeSettingDlg();
+        SettingData setting = GameData.Instance().settingData;
+        setting.soundOn = true;
+
+        dlg.OnSound();
+        GameData.Instance().Save();
+
+        Assert.False(setting.soundOn);
+        Assert.Equal(SpriteName.OFF_BTN, dlg.sound_UISprite.spriteName);
+        Assert.False(RWData.Load<SettingData>(SettingData.prefsKey).soundOn);
+
+        setting.soundOn = true;
+        GameData.Instance().Save();
+    }
+}
