@@ -19,8 +19,9 @@ public class NetMgr:BaseNetMgr , INetMessageCallback  {
     public const string HOST= "pool3d.server.example";
 
     /// <summary>
-    /// Defaults to the POOL_SERVER environment variable when set, else the host name; SetLocServer and SetS1Server overwrite it with an entry from
-    /// HOSTIPS, and the change applies to the next Connect.
+    /// Defaults to the POOL_SERVER environment variable when set, else the host name; SetLocServer
+    /// and SetS1Server overwrite it with an entry from HOSTIPS, and the change applies to the next
+    /// Connect.
     /// </summary>
     public string SEVER = Environment.GetEnvironmentVariable("POOL_SERVER") ?? NetMgr.HOST;
     /// <summary>

@@ -79,6 +79,9 @@ namespace PoolServer
             {
                 // Stop closes the listener.
             }
+            catch (ObjectDisposedException)
+            {
+            }
         }
 
         void Serve(Session session)
@@ -115,9 +118,17 @@ namespace PoolServer
             session.client.Close();
         }
 
+        /// <summary>
+        /// Answers a request of the given api with its reply api.
+        /// </summary>
         void Reply(Session session, int api, long transactionId, IMessageLite msg)
         {
-            NetFrame.Write(session.stream, NetFrame.ReplyApi(api), transactionId, msg == null ? new byte[0] : msg.ToByteArray());
+            Send(session, NetFrame.ReplyApi(api), transactionId, msg);
+        }
+
+        void Send(Session session, int replyApi, long transactionId, IMessageLite msg)
+        {
+            NetFrame.Write(session.stream, replyApi, transactionId, msg == null ? new byte[0] : msg.ToByteArray());
         }
 
         static long Now()

@@ -228,11 +228,15 @@ namespace PoolServer
             }
             NewDay(p);
             NewWeek(p);
-            s.player = tokenState == Var.TOKEN_STATE_INVALID ? null : p;
-
-            Reply(s, ApiCode.API_LOGIN_REQUEST, tid, CCLoginResponse.CreateBuilder().SetStatus(Ok()).SetCurrTimestamp(Now())
-                .SetVersionState(Var.VERSION_STATE_VALID).SetTokenState(tokenState).SetServerVersion(MIN_CLIENT_VERSION)
-                .SetToken(p.token).SetPlayer(p.ToPlayer()).Build());
+            CCLoginResponse.Builder rsp = CCLoginResponse.CreateBuilder().SetStatus(Ok()).SetCurrTimestamp(Now())
+                .SetVersionState(Var.VERSION_STATE_VALID).SetTokenState(tokenState).SetServerVersion(MIN_CLIENT_VERSION);
+            s.player = null;
+            if (tokenState != Var.TOKEN_STATE_INVALID)
+            {
+                s.player = p;
+                rsp.SetToken(p.token).SetPlayer(p.ToPlayer());
+            }
+            Reply(s, ApiCode.API_LOGIN_REQUEST, tid, rsp.Build());
         }
 
         PlayerRecord NewPlayer(string id, bool isAI)
@@ -385,11 +389,11 @@ namespace PoolServer
             {
                 // A round of a tournament won: the next one is against the winner beside.
                 tour.Advance(true);
-                p.Task(Var.TASK_TYPE_DAILYTASK, 0);
                 Reply(s, ApiCode.API_WIN_REQUEST, tid, rsp.SetPlayer(p.ToPlayer()).Build());
                 SendTour(s, tour);
                 Match next = new Match();
                 next.mode = match.mode;
+                next.entryFee = match.entryFee;
                 next.tour = tour;
                 next.ai = tour.Opponent();
                 s.match = next;
@@ -497,7 +501,7 @@ namespace PoolServer
 
         void SendTour(Session s, Tour tour)
         {
-            Reply(s, ApiCode.API_TOUR_STATE_RESPONSE - 100, 0, CCTourRoomStateResponse.CreateBuilder().SetStatus(Ok()).AddRangeTourPlayerStates(tour.States()).Build());
+            Send(s, ApiCode.API_TOUR_STATE_RESPONSE, 0, CCTourRoomStateResponse.CreateBuilder().SetStatus(Ok()).AddRangeTourPlayerStates(tour.States()).Build());
         }
 
         void RoomMgrState(Session s, long tid)

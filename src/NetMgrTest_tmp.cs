@@ -1,1 +1,0 @@
-public class NetMgrTest { public static NetMgrTest Instance() { return null; } public void CreateTestServer() { } public void Colse() { } }

@@ -1,1 +1,0 @@
-// TEMPORARY declaration shells (issue 5); replaced by real files.
