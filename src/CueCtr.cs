@@ -48,7 +48,7 @@ public class CueCtr : MonoBehaviour
         {
             Destroy(m_SelfCue);
         }
-        m_SelfCue = CreateCue(objMgr.m_SelfCue_Prefab);
+        m_SelfCue = CreateCue(objMgr.m_SelfCue_Prefab, id);
         m_SelfCueId = id;
         ShowTurnCue(isSelfTurn);
     }
@@ -61,14 +61,17 @@ public class CueCtr : MonoBehaviour
         {
             Destroy(m_OppoCue);
         }
-        m_OppoCue = CreateCue(objMgr.m_OppoCue_Prefab);
+        m_OppoCue = CreateCue(objMgr.m_OppoCue_Prefab, id);
         m_OppoCueId = id;
         ShowTurnCue(isSelfTurn);
     }
 
-    GameObject CreateCue(GameObject prefab)
+    /// <summary>
+    /// Where the cue's model is not there (missing art), an empty object named for the cue stands in its place.
+    /// </summary>
+    GameObject CreateCue(GameObject prefab, int id)
     {
-        GameObject cue = Instantiate(prefab) as GameObject;
+        GameObject cue = prefab != null ? Instantiate(prefab) as GameObject : new GameObject("Cue" + id);
         cue.transform.parent = transform;
         cue.transform.localPosition = Vector3.zero;
         cue.transform.localRotation = Quaternion.identity;

@@ -12,6 +12,8 @@ namespace UnityEngine
         readonly Transform m_Transform;
 
         public string tag = "Untagged";
+        // Set in the scene; Physics.Raycast tests it against its mask.
+        public int layer;
 
         public GameObject() : this("New Game Object")
         {

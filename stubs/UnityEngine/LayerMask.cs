@@ -3,8 +3,9 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        // Unity's built-in layers; the game's own layers live in a project setting that is not here.
-        private static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        // Unity's built-in layers, then from 8 the user layers the project sets up (MLayer's names).
+        private static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
+            "CameraFollowAdjust", "MoveSelectBox", "PocketPick" };
 
         // -1 for a name no layer has.
         public static int NameToLayer(string layerName)
