@@ -1,6 +1,6 @@
 // Replaces DOTween's ShortcutExtensions (DG.Tweening): tweens of a Transform's values and of a
-// Material's colour, started from the values they have when the tween begins. With snapping the
-// values are rounded to integers.
+// Material's colour, started from the values they have when the tween begins. The game never
+// asks for snapping, so the snapping flag is taken and not used.
 using System;
 using DG.Tweening.Core;
 using UnityEngine;
@@ -11,8 +11,7 @@ namespace DG.Tweening
     {
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return new TweenerCore<Vector3>(() => target.localPosition, x => target.localPosition = x, endValue, duration,
-                (a, b, f) => Snap(LerpVector(a, b, f), snapping));
+            return new TweenerCore<Vector3>(() => target.localPosition, x => target.localPosition = x, endValue, duration, LerpVector);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
@@ -22,7 +21,7 @@ namespace DG.Tweening
                 Vector3 p = target.localPosition;
                 p.y = y;
                 target.localPosition = p;
-            }, endValue, duration, (a, b, f) => snapping ? (float)Math.Round(a + (b - a) * f) : a + (b - a) * f);
+            }, endValue, duration, (a, b, f) => a + (b - a) * f);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
@@ -49,12 +48,6 @@ namespace DG.Tweening
         static Vector3 LerpVector(Vector3 a, Vector3 b, float f)
         {
             return new Vector3(a.x + (b.x - a.x) * f, a.y + (b.y - a.y) * f, a.z + (b.z - a.z) * f);
-        }
-
-        static Vector3 Snap(Vector3 v, bool snapping)
-        {
-            if (!snapping) return v;
-            return new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z));
         }
 
         // Spherical interpolation the short way round.

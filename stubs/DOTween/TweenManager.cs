@@ -1,8 +1,8 @@
 // Replaces DOTween's tween manager (internal to DOTween): keeps the tweens that play on their own
 // and runs them on once a frame, on the engine stand-in's Engine.TweenUpdate, by Time.deltaTime
 // (Time.unscaledDeltaTime for tweens that ignore the time scale). As DOTween does, it keeps a
-// "[DOTween]" GameObject; when that object is gone (the engine was reset, which drops every object
-// and every TweenUpdate subscriber) the old tweens are dropped and the manager subscribes again.
+// "[DOTween]" GameObject; when that object is gone (the engine was reset, which drops every object)
+// the old tweens are dropped and a new one is made; Update stays subscribed to TweenUpdate once.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -7,12 +7,6 @@ public class UIAtlas : MonoBehaviour
 {
     [SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 
-    public List<UISpriteData> spriteList
-    {
-        get { return mSprites; }
-        set { mSprites = value; }
-    }
-
     public UISpriteData GetSprite(string name)
     {
         if (string.IsNullOrEmpty(name)) return null;

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string Root { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path)
         {

@@ -6,8 +6,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The plain slips of issue 12, each through the code that had it: rules, AI and camera, then the
-/// UI handlers with the few widgets each one touches.
+/// Plain slips that gave a player a wrong result (a loop stopping short, a signed speed read as a
+/// magnitude, a value overwritten, a missing AI, reversed medals, a price or flag read from the
+/// wrong field, a tip advanced twice, a reason left hidden), each through the code that had it:
+/// rules, AI and camera, then the UI handlers with the few widgets each one touches.
 /// </summary>
 public class SlipTests
 {
