@@ -29,7 +29,7 @@ public class LoadingPanelCtr : MonoBehaviour {
         Util3D.SetItemVisible(this,true);
 
         progress_Slider.value = 0f;
-        tips_UILabel.text = string.Empty;
+        tips_UILabel.text = LoadingTipManager.Instance().GetTip();
         progressWidth = progress_UISprite.width;
         Util3D.SetItemVisible(light_UISprite, false);
 

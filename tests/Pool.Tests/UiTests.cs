@@ -139,4 +139,27 @@ public class UiTests
         setting.soundOn = true;
         GameData.Instance().Save();
     }
+
+    /// <summary>
+    /// The loading screen of each scene change shows the next tip of the Tips table.
+    /// </summary>
+    [Fact]
+    public void EachLoadingScreenShowsTheNextTip()
+    {
+        Engine.Reset();
+        GameData.Load();
+        UIMgr2D hub = new GameObject("ui").AddComponent<UIMgr2D>();
+        GameObject go = new GameObject("LoadingPanel");
+        LoadingPanelCtr panel = hub.loadingPanelCtr = go.AddComponent<LoadingPanelCtr>();
+        panel.progress_Slider = Widget<UISlider>(go, "progress");
+        panel.tips_UILabel = Widget<UILabel>(go, "tips");
+        panel.progress_UISprite = panel.light_UISprite = Widget<UISprite>(go, "sprite");
+        LoadingSceneController loading = new GameObject("LoadingSceneCtr").AddComponent<LoadingSceneController>();
+        GameData.Instance().settingData.loadingTipId = 22;
+
+        loading.PrepareLoading();
+        Assert.Equal("Tips: Call the pocket for the 8 ball in call pocket modes.", panel.tips_UILabel.text);
+        loading.PrepareLoading();
+        Assert.Equal("Tips: Scratching the cue ball is a foul.", panel.tips_UILabel.text);
+    }
 }
