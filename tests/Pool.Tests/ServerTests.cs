@@ -12,7 +12,7 @@ public class ServerTests
         get { return GameData.Instance().playerData; }
     }
 
-    static NetMgr Login(bool newDevice)
+    internal static NetMgr Login(bool newDevice)
     {
         NetMgr net = NetTests.Fixture.Net();
         NetMgrTest.Instance().Colse();
@@ -45,7 +45,7 @@ public class ServerTests
     /// <summary>
     /// The operation dialog with the widgets its handlers touch.
     /// </summary>
-    static OperationResponseDlgCtr Dialog()
+    internal static OperationResponseDlgCtr Dialog()
     {
         GameState.Init();
         UIMgr2D hub = new GameObject("ui").AddComponent<UIMgr2D>();

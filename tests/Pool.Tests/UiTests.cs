@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -161,5 +162,121 @@ public class UiTests
         Assert.Equal("Tips: Call the pocket for the 8 ball in call pocket modes.", panel.tips_UILabel.text);
         loading.PrepareLoading();
         Assert.Equal("Tips: Scratching the cue ball is a foul.", panel.tips_UILabel.text);
+    }
+
+    /// <summary>
+    /// GameMgr woken once a run (before the login, whose frame loop reset drops its object), and a
+    /// new device logged in to the server stand-in.
+    /// </summary>
+    static NetMgr Login()
+    {
+        if (ReferenceEquals(GameMgr.Instance(), null))
+        {
+            new GameObject("GameMgr").AddComponent<GameMgr>();
+        }
+        NetMgr net = ServerTests.Login(true);
+        net.SetNetMsgCallback_MenuScene();
+        return net;
+    }
+
+    /// <summary>
+    /// The menu scene, found by its tag and entered as the current scene (its Enter, which starts
+    /// the menu's panels, is left out).
+    /// </summary>
+    static MenuSceneCtr MenuScene()
+    {
+        GameObject go = new GameObject("MenuSceneCtr");
+        go.tag = "MenuSceneCtr";
+        MenuSceneCtr menu = go.AddComponent<MenuSceneCtr>();
+        typeof(GameMgr).GetField("m_CurSceneCtr", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameMgr.Instance(), menu);
+        GameState.Instance().M_SceneState = SceneState.MENU;
+        return menu;
+    }
+
+    /// <summary>
+    /// An achievement and then a daily task claimed from their items on the menu. Each OK closes
+    /// the result dialog (the second close restarts its content's hide, which nothing made), shows
+    /// the reward dialog and claims the item locally.
+    /// </summary>
+    [Fact]
+    public void AnAchievementThenADailyTaskClaimedShowTheirRewardsAndStayClaimed()
+    {
+        Login();
+        // A new user's achievements.
+        GameData.Instance().achData = new AchData();
+        AchievementMgr.Instance().Init();
+        ServerTests.Dialog();
+        MenuSceneCtr menu = MenuScene();
+        UIMgr2D hub = UIMgr2D.Instance();
+        DlgPanelCtr dlgs = hub.dlgPanelCtr;
+        // Panels that back and the menu's refresh only ask whether they are shown; on a hidden
+        // object, so they are not woken.
+        GameObject idle = new GameObject("idle");
+        idle.SetActive(false);
+        dlgs.leaveDlgCtr = idle.AddComponent<LeaveDlgCtr>();
+        dlgs.tipDlgCtr = idle.AddComponent<TipDlgCtr>();
+        dlgs.connectFailedDlgCtr = idle.AddComponent<ConnectFailedDlgCtr>();
+        dlgs.rateDlgCtr = idle.AddComponent<RateDlgCtr>();
+        dlgs.versionUpdateDlgCtr = idle.AddComponent<VersionUpdateDlgCtr>();
+        dlgs.shareDlgCtr = idle.AddComponent<ShareDlgCtr>();
+        dlgs.offlineResultDlgCtr = idle.AddComponent<OfflineResultDlgCtr>();
+        dlgs.cueDurabilityDlgCtr = idle.AddComponent<CueDurabilityDlgCtr>();
+        dlgs.exitDlgCtr = idle.AddComponent<ExitDlgCtr>();
+        dlgs.dailyBounsDlgCtr = idle.AddComponent<DailyBounsDlgCtr>();
+        dlgs.avatarIconItemDlgCtr = idle.AddComponent<AvatarIconItemDlgCtr>();
+        hub.infPanelCtr = idle.AddComponent<InfPanelCtr>();
+        hub.infPanelCtr.tutorialGroupCtr = idle.AddComponent<TutorialGroupCtr>();
+        hub.menuPanelCtr = idle.AddComponent<MenuPanelCtr>();
+        hub.menuPanelCtr.topGroupCtr = idle.AddComponent<TopGroupCtr>();
+        hub.menuPanelCtr.mainGroupCtr = idle.AddComponent<MenuMainGroupCtr>();
+        BottomGroupCtr bottom = hub.menuPanelCtr.bottomGroupCtr = idle.AddComponent<BottomGroupCtr>();
+        bottom.dailyBouns_Btn = bottom.slot_Btn = bottom.dailyTask_Btn = bottom.rank_Btn = bottom.ach_Btn = bottom.shop_Btn = idle.AddComponent<UIButton>();
+
+        GameObject go = new GameObject("RewardDlg");
+        go.AddComponent<UIWidget>();
+        RewardDlgCtr reward = dlgs.rewardDlgCtr = go.AddComponent<RewardDlgCtr>();
+        reward.content = Child(go, "content");
+        reward.itemIcon_UISprite = Widget<UISprite>(go, "icon");
+        reward.itemNum_UILabel = reward.dsp_UILabel = Widget<UILabel>(go, "label");
+
+        // The daily task page, under the dialogs, makes its items from the item prefab.
+        go = new GameObject("DailyTaskItem");
+        DailyTaskItem prefab = go.AddComponent<DailyTaskItem>();
+        prefab.name_UILabel = prefab.des_UILabel = prefab.progressNum_UILabel = prefab.bounsNum_UILabel = Widget<UILabel>(go, "label");
+        prefab.progress_Fg_UISprite = prefab.collect_UISprite = prefab.completed_UISprite = prefab.collectBg_UIsprite = prefab.bounsIcon_UISprite = Widget<UISprite>(go, "sprite");
+        prefab.progress_UISiler = Widget<UISlider>(go, "progress");
+        prefab.collectBtn = Widget<UIButton>(go, "collect");
+        ResourceMgr.Instance().M_ObjResourceMgr.m_DailyTaskItem_Prefab = go;
+        DailyTaskGroupCtr page = hub.infPanelCtr.dailyTaskGroupCtr = new GameObject("DailyTaskGroup").AddComponent<DailyTaskGroupCtr>();
+        page.itemsTf = page.transform;
+        page.Init();
+        menu.AddPanel(page);
+
+        go = new GameObject("AchItem");
+        AchItem achItem = go.AddComponent<AchItem>();
+        achItem.name_UILabel = achItem.des_UILabel = achItem.collect_Num = Widget<UILabel>(go, "label");
+        UISprite sprite = Widget<UISprite>(go, "sprite");
+        achItem.progress_UIWidget = achItem.collect_UISprite = achItem.complete_UISprite = achItem.collect_Icon = sprite;
+        achItem.stars_UISprite = new[] { sprite, sprite, sprite };
+
+        // Progress to the first target of an achievement and of a task.
+        Achievement ach = AchievementMgr.Instance().achs[0];
+        ach.Test_SetNum(ach.TargetNum);
+        ach.CheckUnlock();
+        DailyTask task = DailyTaskMgr.Instance().tasks[0];
+        task.Test_SetNum(task.TargetNum);
+        task.CheckUnlock();
+        page.UpdateAllItems();
+
+        achItem.UpdateUI(ach);
+        achItem.OnCollect();
+        Assert.True(NetTests.Fixture.StepUntil(() => reward.M_IsVisible));
+        Assert.Equal(3, ach.State);
+        reward.OnOK();
+        Assert.True(NetTests.Fixture.StepUntil(() => !reward.M_IsVisible));
+
+        page.GetComponentsInChildren<DailyTaskItem>(true)[0].OnCollect();
+        Assert.True(NetTests.Fixture.StepUntil(() => reward.M_IsVisible));
+        Assert.True(task.IsCompleted);
     }
 }
