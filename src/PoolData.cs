@@ -314,8 +314,7 @@ public class PoolData
         }
     }
     /// <summary>
-    /// Caches the fee in entryFee. GetWinCoin and CostEntryFee read that cache, so this must run
-    /// before them.
+    /// Caches the fee in entryFee. GetWinCoin reads that cache, so this must run before it.
     /// </summary>
     public long GetEntryFee()
     {
@@ -344,8 +343,8 @@ public class PoolData
 
     public void CostEntryFee()
     {
-        // Uses the cached fee. The balance is clamped at zero so it never goes negative.
-        selfData.coin -= entryFee;
+        // Takes the current mode's fee. The balance is clamped at zero so it never goes negative.
+        selfData.coin -= GetEntryFee();
         if (selfData.coin < 0)
         {
             selfData.coin = 0;

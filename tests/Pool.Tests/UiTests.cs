@@ -279,4 +279,48 @@ public class UiTests
         Assert.True(NetTests.Fixture.StepUntil(() => reward.M_IsVisible));
         Assert.True(task.IsCompleted);
     }
+
+    /// <summary>
+    /// The reveal of a match takes that match's fee from the coins shown: Beginner's (50) first
+    /// after login, then Junior's (100).
+    /// </summary>
+    [Fact]
+    public void EachMatchRevealTakesItsOwnModesEntryFee()
+    {
+        NetMgr net = Login();
+        new GameObject("ui").AddComponent<UIMgr2D>();
+        MenuScene();
+        GameObject go = new GameObject("VSMatchGroup");
+        // Hidden until shown.
+        go.SetActive(false);
+        go.AddComponent<UIWidget>();
+        VSMatchGroupCtr vs = go.AddComponent<VSMatchGroupCtr>();
+        vs.vsIcon = Child(go, "vsIcon");
+        vs.vsContent = Child(go, "vsContent");
+        vs.cancleBtn = Child(go, "cancel");
+        vs.oppo_SearchIocn_Node = Child(go, "search");
+        vs.oppo_Icon_Node = Child(go, "oppoIcon");
+        UILabel label = Widget<UILabel>(go, "label");
+        vs.self_Name_UILabel = vs.self_Lv_UILabel = vs.oppo_Name_UILabel = vs.oppo_Lv_UILabel = vs.coin_UILabel = vs.matchTime_UILabel = label;
+        UISprite sprite = Widget<UISprite>(go, "sprite");
+        vs.self_Icon_UISprite = vs.oppo_Icon_UISprite = vs.oppo_Lv_UISprite = vs.ruleDsp_UILabel = sprite;
+        vs.entryFee_UISprites = new[] { sprite, sprite };
+        vs.entryFee_UILabels = new[] { label, label };
+        PlayerData player = GameData.Instance().playerData;
+
+        foreach (int id in new[] { 1, 2 })
+        {
+            VsModeData mode = VsModeData.GetVsModeDataById(id);
+            GameData.Instance().poolData.SetVsModeData(mode);
+            net.Match();
+            Assert.True(NetTests.Fixture.StepUntil(() => GameData.Instance().netData.matchState == MatchState.SUCCESS));
+            long coin = player.coin;
+            vs.ShowIn(1f);
+            Step(1);
+            Assert.Equal(coin - mode.m_EntryFee, player.coin);
+            // The VS icon's move (1 s), then the fees' (0.5 s); the coin effect after them is not
+            // built here.
+            Step(90);
+        }
+    }
 }
