@@ -26,8 +26,10 @@ public class NetMgrTest
         {
             return;
         }
-        m_Server = new PoolServer.GameServer();
-        m_Server.Start();
+        // Kept only once started, so a failed start (a busy port) can be tried again.
+        PoolServer.GameServer server = new PoolServer.GameServer();
+        server.Start();
+        m_Server = server;
     }
 
     public void Colse()

@@ -82,6 +82,10 @@ namespace PoolServer
             catch (ObjectDisposedException)
             {
             }
+            catch (InvalidOperationException)
+            {
+                // Stopped between two accepts.
+            }
         }
 
         void Serve(Session session)
@@ -113,8 +117,10 @@ namespace PoolServer
             catch (ObjectDisposedException)
             {
             }
+            // A session dropped in a match stays listed, its match kept for the player's next login.
             lock (m_Lock)
-                m_Sessions.Remove(session);
+                if (session.match == null)
+                    m_Sessions.Remove(session);
             session.client.Close();
         }
 

@@ -13,6 +13,7 @@ namespace PoolServer
         const long DAY = 24 * 3600 * 1000L;
         const int BONUS_DAYS = 7;
         const string MIN_CLIENT_VERSION = "1.0.1";
+        const string CLIENT_VERSION = "1.0.2";
 
         /// <summary>
         /// A game against the AI; a tournament is three of them, with the fee paid in the first.
@@ -31,6 +32,7 @@ namespace PoolServer
             public int oppoShootId = -1;
             public int selfPocketId = -1;
             public int stickIndex;
+            public long roundEnd;
         }
 
         void Handle(Session s, int api, long tid, byte[] content)
@@ -80,15 +82,13 @@ namespace PoolServer
                 case ApiCode.API_EXCHANGE_TURN_REQUEST:
                     CCGameData exchange = CCExchangeTurnRequest.ParseFrom(content).Data;
                     Keep(s.match, exchange);
-                    if (s.match != null)
-                        s.match.turn = exchange.IsAI ? 0 : 1;
+                    NewRound(s.match, p, exchange.IsAI ? 0 : 1);
                     Reply(s, api, tid, CCExchangeTurnResponse.CreateBuilder().SetStatus(Ok()).SetSyncData(SyncData(s.match)).Build());
                     break;
                 case ApiCode.API_NEWROUNDSTART_REQUSET:
                     CCGameData round = CCNewRoundStartRequest.ParseFrom(content).Data;
                     Keep(s.match, round);
-                    if (s.match != null)
-                        s.match.turn = round.IsAI ? 1 : 0;
+                    NewRound(s.match, p, round.IsAI ? 1 : 0);
                     Reply(s, api, tid, CCNewRoundStartResponse.CreateBuilder().SetStatus(Ok()).SetSyncData(SyncData(s.match)).SetTransactionId(tid).Build());
                     break;
                 case ApiCode.API_SYNC_REQUEST:
@@ -229,11 +229,19 @@ namespace PoolServer
             NewDay(p);
             NewWeek(p);
             CCLoginResponse.Builder rsp = CCLoginResponse.CreateBuilder().SetStatus(Ok()).SetCurrTimestamp(Now())
-                .SetVersionState(Var.VERSION_STATE_VALID).SetTokenState(tokenState).SetServerVersion(MIN_CLIENT_VERSION);
+                .SetVersionState(req.ClientVersion == CLIENT_VERSION ? Var.VERSION_STATE_VALID : Var.VERSION_STATE_INVALID).SetTokenState(tokenState).SetServerVersion(MIN_CLIENT_VERSION);
             s.player = null;
             if (tokenState != Var.TOKEN_STATE_INVALID)
             {
                 s.player = p;
+                // The match of a connection that dropped goes on here.
+                Session dropped = m_Sessions.Find(o => o != s && o.player == p && o.match != null);
+                if (dropped != null)
+                {
+                    s.match = dropped.match;
+                    dropped.client.Close();
+                    m_Sessions.Remove(dropped);
+                }
                 rsp.SetToken(p.token).SetPlayer(p.ToPlayer());
             }
             Reply(s, ApiCode.API_LOGIN_REQUEST, tid, rsp.Build());
@@ -300,14 +308,15 @@ namespace PoolServer
         }
 
         /// <summary>
-        /// A new week keeps the last one's winnings for the rank rewards and starts from zero.
+        /// A new week keeps the last one's winnings for the rank rewards (-1 for a week without a
+        /// game) and starts from zero.
         /// </summary>
         void NewWeek(PlayerRecord p)
         {
             long week = ThisWeek();
             if (p.week == week)
                 return;
-            p.lastWeeklyWinnings = p.week == week - 1 ? p.weeklyWinnings : 0;
+            p.lastWeeklyWinnings = p.week == week - 1 && p.playedWeek == p.week ? p.weeklyWinnings : -1;
             p.weeklyWinnings = 0;
             p.prizedState = 0;
             p.week = week;
@@ -367,7 +376,7 @@ namespace PoolServer
                 balls.Add(CCBall.CreateBuilder().SetBallId(b.id).SetPosX(b.x).SetPosY(b.y).SetIsAvailable(b.isAvailable).SetIsVisible(b.IsVisible()).Build());
             match.balls = balls;
             bool isFirst = m_Random.Next(2) == 0;
-            match.turn = isFirst ? 0 : 1;
+            NewRound(match, s.player, isFirst ? 0 : 1);
 
             Reply(s, ApiCode.API_MATCH_REQUEST, tid, CCMatchResponse.CreateBuilder().SetStatus(Ok()).SetContestType(match.mode.m_Id)
                 .SetOpponentInfo(match.ai.ToPlayer()).AddRangeBallPos(balls).SetIsFirst(isFirst).SetInitCamp(0).SetInitState(0)
@@ -433,6 +442,7 @@ namespace PoolServer
                 p.coin = 0;
             p.totalWinCoin += reward;
             p.weeklyWinnings += reward;
+            p.playedWeek = p.week;
             if (isWin)
             {
                 p.win[kind]++;
@@ -453,6 +463,8 @@ namespace PoolServer
                     cue.winTimes++;
                 if (cue.leftUseTimes > 0)
                     cue.leftUseTimes--;
+                if (cue.leftUseTimes == 0 && cue.autoCharge)
+                    CueCharge(p, p.cueId, (int)CCCueChargeRequest.Types.OPERATE_TYPE.CHARGE);
             }
             return reward;
         }
@@ -487,6 +499,20 @@ namespace PoolServer
         }
 
         /// <summary>
+        /// A round starts: turn 0 is the player's, 1 the AI's, timed by the round time of that side's
+        /// cue (PoolData.GetRoundTime); the pocket called in the last round is cleared, as the client
+        /// clears it.
+        /// </summary>
+        static void NewRound(Match match, PlayerRecord p, int turn)
+        {
+            if (match == null)
+                return;
+            match.turn = turn;
+            match.selfPocketId = -1;
+            match.roundEnd = Now() + (long)(1000 * (Var.STANDARD_ROUNDTIME + CueData.GetCueDataById(turn == 0 ? p.cueId : match.ai.cueId).m_Time));
+        }
+
+        /// <summary>
         /// The table as the last game data sent left it; turn is 1 for the player, 2 for the AI.
         /// </summary>
         static CCSyncData SyncData(Match match)
@@ -494,7 +520,7 @@ namespace PoolServer
             CCSyncData.Builder data = CCSyncData.CreateBuilder().SetPlaying(match != null);
             if (match == null)
                 return data.Build();
-            return data.SetTurn(match.turn + 1).SetCamp(match.camp).AddRangeBallPos(match.balls).SetFoul(match.foul)
+            return data.SetTurn(match.turn + 1).SetRoundLeftTime(System.Math.Max(0, match.roundEnd - Now())).SetCamp(match.camp).AddRangeBallPos(match.balls).SetFoul(match.foul)
                 .SetSelfShootId(match.selfShootId).SetOppoShootId(match.oppoShootId).SetSelfTargetPocketId(match.selfPocketId)
                 .SetOppoTargetPocketId(-1).SetStickIndex(match.stickIndex).Build();
         }
@@ -875,6 +901,8 @@ namespace PoolServer
                 if (r.isAI)
                     continue;
                 NewWeek(r);
+                if (last && r.lastWeeklyWinnings < 0)
+                    continue;
                 if (type == Var.TYPE_REGION && r.region != p.region)
                     continue;
                 if (type == Var.TYPE_LEAGUE_LV && r.leagueLv != p.leagueLv)

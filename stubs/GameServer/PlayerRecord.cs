@@ -56,6 +56,7 @@ namespace PoolServer
         public long week = -1;
         public long weeklyWinnings;
         public long lastWeeklyWinnings;
+        public long playedWeek = -1;
         public int prizedState;
         public long freeCoinsEndTime;
         public List<int> dailyBonus = new List<int>();

@@ -14,6 +14,9 @@ public class ServerTests
 
     static NetMgr Login(bool newDevice)
     {
+        // GameMgr, which the hub's panels ask, wakes once a run, as the first scene wakes it.
+        if (ReferenceEquals(GameMgr.Instance(), null))
+            new GameObject("GameMgr").AddComponent<GameMgr>();
         NetMgr net = NetTests.Fixture.Net();
         NetMgrTest.Instance().Colse();
         NetMgrTest.Instance().CreateTestServer();
@@ -32,14 +35,35 @@ public class ServerTests
     /// </summary>
     static void Play(NetMgr net, int contestType, bool win)
     {
-        NetData nd = GameData.Instance().netData;
+        Match(net, contestType);
+        End(net, win);
+    }
+
+    static void Match(NetMgr net, int contestType)
+    {
         GameData.Instance().poolData.SetVsModeData(VsModeData.GetVsModeDataById(contestType));
         net.Match();
-        Assert.True(NetTests.Fixture.StepUntil(() => nd.matchState == MatchState.SUCCESS));
+        Assert.True(NetTests.Fixture.StepUntil(() => GameData.Instance().netData.matchState == MatchState.SUCCESS));
         net.SetNetMsgCallback_PlayScene();
+    }
+
+    static void End(NetMgr net, bool win)
+    {
+        NetData nd = GameData.Instance().netData;
         nd.winData.Init();
         net.Win(win ? 0 : 1);
         Assert.True(NetTests.Fixture.StepUntil(() => nd.winData.isValid));
+    }
+
+    /// <summary>
+    /// The hub with its dialog panel, where the handlers find their dialogs.
+    /// </summary>
+    static UIMgr2D Hub()
+    {
+        GameState.Init();
+        UIMgr2D hub = new GameObject("ui").AddComponent<UIMgr2D>();
+        hub.dlgPanelCtr = new GameObject("dlg").AddComponent<DlgPanelCtr>();
+        return hub;
     }
 
     /// <summary>
@@ -47,9 +71,7 @@ public class ServerTests
     /// </summary>
     static OperationResponseDlgCtr Dialog()
     {
-        GameState.Init();
-        UIMgr2D hub = new GameObject("ui").AddComponent<UIMgr2D>();
-        hub.dlgPanelCtr = new GameObject("dlg").AddComponent<DlgPanelCtr>();
+        DlgPanelCtr panel = Hub().dlgPanelCtr;
         GameObject go = new GameObject("operation");
         go.AddComponent<UIWidget>();
         OperationResponseDlgCtr dlg = go.AddComponent<OperationResponseDlgCtr>();
@@ -64,7 +86,7 @@ public class ServerTests
         dlg.loadingIcon = new GameObject("loading");
         dlg.resultContent = new GameObject("resultContent");
         dlg.okBtn = new GameObject("ok");
-        hub.dlgPanelCtr.operationResponseDlgCtr = dlg;
+        panel.operationResponseDlgCtr = dlg;
         return dlg;
     }
 
@@ -152,5 +174,119 @@ public class ServerTests
         net.GetTaskReward(task.m_Id, task.m_TargetNum, 2, Var.TASK_TYPE_DAILYTASK);
         Assert.True(NetTests.Fixture.StepUntil(() => dlg.result_UILabel.text == "Item has owned."));
         Assert.Equal(coin + task.m_RewardNum, Player.coin);
+    }
+
+    /// <summary>
+    /// The connection drops in a match: the client reconnects in it (NetState_Reconnect_InPvp), the
+    /// play scene's resume (ResumeSyncState) asks for the sync, which gives the match back as it
+    /// stands, and the game ends with its reward, the fee taken once.
+    /// </summary>
+    [Fact]
+    public void AMatchWhoseConnectionDropsGoesOnAfterTheReconnect()
+    {
+        NetMgr net = Login(true);
+        NetData nd = GameData.Instance().netData;
+        long coin = Player.coin;
+        VsModeData mode = VsModeData.GetVsModeDataById(1);
+        Match(net, mode.m_Id);
+        net.Pvp((int) PT.PICK_POCKET_END, 3);
+        // The reconnect's loading panel, as the hub holds it.
+        UIMgr2D hub = Hub();
+        hub.eventShieldPanel = new GameObject("shield").AddComponent<UIPanel>();
+        GameObject inf = new GameObject("inf");
+        inf.SetActive(false);
+        hub.infPanelCtr = inf.AddComponent<InfPanelCtr>();
+        ConnectLoadingCtr loading = hub.infPanelCtr.connectLoadingCtr = new GameObject("loading").AddComponent<ConnectLoadingCtr>();
+        loading.dsp_UILabel = loading.gameObject.AddComponent<UILabel>();
+        loading.offLineBtn = new GameObject("offline").AddComponent<UIButton>();
+
+        net.Close();
+        bool resumed = false;
+        net.StartReconnect(true, () => resumed = true);
+        Assert.True(NetTests.Fixture.StepUntil(() => nd.syncState == SyncState.RUNNING));
+        new GameObject("PoolCtr").AddComponent<PoolCtr>().SnyncDataState_Enter();
+        Assert.True(NetTests.Fixture.StepUntil(() => resumed));
+        Assert.True(nd.resume_SyncData.playing);
+        Assert.Equal(GameData.Instance().poolData.isFirst ? 0 : 1, nd.resume_SyncData.turn);
+        Assert.Equal(3, nd.resume_SyncData.slefTargetPocketId);
+        Assert.True(nd.resume_SyncData.roundLeftTime > 0);
+
+        End(net, true);
+        Assert.Equal(coin - mode.m_EntryFee + mode.m_Reward, Player.coin);
+    }
+
+    /// <summary>
+    /// A won game that takes the last use of a cue on auto-charge (CueItemBack's switch) recharges
+    /// it for its charge price.
+    /// </summary>
+    [Fact]
+    public void AWonGameWithTheLastUseOfACueOnAutoChargeRechargesIt()
+    {
+        NetMgr net = Login(true);
+        CueData cue = CueOnSale(net);
+        AssetData asset = GameData.Instance().assetData;
+        Dialog();
+        DealMgr.Instance().BuyCue(cue);
+        Assert.True(NetTests.Fixture.StepUntil(() => asset.IsOwnCue(cue)));
+        net.ChangeCue(cue.m_Id);
+        DealMgr.Instance().CueChargeRequest(cue.m_Id, 1);
+        Assert.True(NetTests.Fixture.StepUntil(() => asset.IsCueAutoCharge(cue)));
+        VsModeData mode = VsModeData.GetVsModeDataById(1);
+        for (int i = 1; i < cue.m_Durability; i++)
+            Play(net, mode.m_Id, true);
+        long coin = Player.coin;
+
+        Play(net, mode.m_Id, true);
+        Assert.Equal(cue.m_Durability, asset.GetDurability(cue));
+        Assert.Equal(coin - mode.m_EntryFee + mode.m_Reward - cue.m_Charge, Player.coin);
+    }
+
+    /// <summary>
+    /// The rank's last-week button tells a player with no game last week so.
+    /// </summary>
+    [Fact]
+    public void LastWeekResultTellsAPlayerWithNoGamesThatWeekSo()
+    {
+        NetMgr net = Login(true);
+        net.RankRequest();
+        Assert.True(NetTests.Fixture.StepUntil(() => GameData.Instance().netData.rankData.valid));
+        GameObject go = new GameObject("tip");
+        go.AddComponent<UIWidget>();
+        SpecialTipDlgCtr tip = Hub().dlgPanelCtr.specialTipDlgCtr = go.AddComponent<SpecialTipDlgCtr>();
+        tip.content = go;
+        tip.title_UILabel = tip.dsp_UILabel = new GameObject("dsp").AddComponent<UILabel>();
+        RankTopGroupCtr top = new GameObject("top").AddComponent<RankTopGroupCtr>();
+        top.lv_UILabel = top.name_UILabel = top.win_UILabel = top.rank_UILabel = top.leftTime_UILabel = new GameObject("label").AddComponent<UILabel>();
+        top.flag_UISprite = top.icon_UISprite = new GameObject("sprite").AddComponent<UISprite>();
+        top.prizes_UILabel = new[] { top.lv_UILabel, top.lv_UILabel, top.lv_UILabel };
+        top.prizes_UISprite = new[] { top.icon_UISprite, top.icon_UISprite, top.icon_UISprite };
+        top.UpdateUI(Var.TYPE_WORLD, true);
+
+        top.OnLastWeekResult();
+        Assert.Equal("There are no results available since you didn't play last week.", tip.dsp_UILabel.text);
+    }
+
+    /// <summary>
+    /// The login answers from the client's version: today's client is let be, an older one (1.0.1)
+    /// is sent to the update dialog.
+    /// </summary>
+    [Fact]
+    public void AnOlderClientIsSentToTheUpdateDialog()
+    {
+        NetMgr net = Login(true);
+        GameObject go = new GameObject("update");
+        go.AddComponent<UIWidget>();
+        VersionUpdateDlgCtr dlg = Hub().dlgPanelCtr.versionUpdateDlgCtr = go.AddComponent<VersionUpdateDlgCtr>();
+        dlg.content = go;
+        dlg.dsp_Title_UILabel = dlg.dsp_Content_UILabel = new GameObject("dsp").AddComponent<UILabel>();
+        net.Login();
+        Assert.True(NetTests.Fixture.StepUntil(net.IsLoginSuccessed));
+        Assert.False(dlg.M_IsVisible);
+
+        VersionMgr.CLIENT_VERSION = "1.0.1";
+        net.Login();
+        NetTests.Fixture.StepUntil(net.IsLoginSuccessed);
+        VersionMgr.CLIENT_VERSION = "1.0.2";
+        Assert.True(dlg.M_IsVisible);
     }
 }
