@@ -2600,7 +2600,7 @@ public class PoolCtr : MonoBehaviour, RuleListener
     Renderer breakOffAreaRenderer;
     void OnAreaTweenCompleted()
     {
-        breakOffArea.GetComponentInChildren<Renderer>().enabled = false;
+        breakOffAreaRenderer.enabled = false;
     }
     void ShowBreakOffAreaAnimation()
     {

@@ -728,7 +728,9 @@ namespace PoolServer
             if (operateType != (int)CCCueChargeRequest.Types.OPERATE_TYPE.CHARGE)
             {
                 state.autoCharge = operateType == (int)CCCueChargeRequest.Types.OPERATE_TYPE.OPEN;
-                return Var.RESULT_OK;
+                // Auto-charge opened on a spent cue charges it at once, as at its last use.
+                if (!state.autoCharge || state.leftUseTimes != 0)
+                    return Var.RESULT_OK;
             }
             CueData cue = CueData.GetCueDataById(cueId);
             if (p.coin < cue.m_Charge)

@@ -190,9 +190,9 @@ public class PlaySceneTests
     }
 
     /// <summary>
-    /// In a two-player game a shot that hits no ball gives the other player the ball in hand: a
-    /// touch away from the cue ball picks nothing, a touch on it picks it, a drag puts it on a free
-    /// spot and the player shoots from there.
+    /// In a two-player game a shot that hits no ball, taken while the break area flashes, gives the
+    /// other player the ball in hand: a touch away from the cue ball picks nothing, a touch on it
+    /// picks it, a drag puts it on a free spot and the player shoots from there.
     /// </summary>
     [Fact]
     public void BallInHandIsPickedDraggedToAFreeSpotAndShot()
@@ -211,6 +211,12 @@ public class PlaySceneTests
         table.balls[0].SetPosition(-400f, 0f);
         table.balls[1].SetPosition(400f, 300f);
         table.balls[8].SetPosition(400f, -300f);
+        // At the break a touch on the cue ball flashes the break area; a shot before the flash ends
+        // hides the area, and the flash's end turns its light off.
+        Renderer area = scene.poolCtr.breakOffArea.AddComponent<Renderer>();
+        Step(1);
+        Touch(scene, true, -400f, 0f);
+        Touch(scene, false, -400f, 0f);
         rs.campstate = PoolRule.CAMP_STATE_OPEN;
         // The cue still points along the table, between the two balls.
         scene.Strick(0.3f);
@@ -218,6 +224,7 @@ public class PlaySceneTests
         {
             Step(1);
         }
+        Assert.False(area.enabled);
         Assert.Equal(1, rs.currentPlayer);
         Assert.True(rs.isFreeBall);
         float x = table.balls[0].x, y = table.balls[0].y;

@@ -216,11 +216,11 @@ public class ServerTests
     }
 
     /// <summary>
-    /// A won game that takes the last use of a cue on auto-charge (CueItemBack's switch) recharges
-    /// it for its charge price.
+    /// Auto-charge recharges a cue for its charge price: opened from the empty-cue dialog, which the
+    /// menu's play shows for a spent cue, at once; then at the cue's last use in a won game.
     /// </summary>
     [Fact]
-    public void AWonGameWithTheLastUseOfACueOnAutoChargeRechargesIt()
+    public void AutoChargeRechargesASpentCueAndACueAtItsLastUse()
     {
         NetMgr net = Login(true);
         CueData cue = CueOnSale(net);
@@ -229,13 +229,29 @@ public class ServerTests
         DealMgr.Instance().BuyCue(cue);
         Assert.True(NetTests.Fixture.StepUntil(() => asset.IsOwnCue(cue)));
         net.ChangeCue(cue.m_Id);
-        DealMgr.Instance().CueChargeRequest(cue.m_Id, 1);
-        Assert.True(NetTests.Fixture.StepUntil(() => asset.IsCueAutoCharge(cue)));
         VsModeData mode = VsModeData.GetVsModeDataById(1);
-        for (int i = 1; i < cue.m_Durability; i++)
+        for (int i = 0; i < cue.m_Durability; i++)
             Play(net, mode.m_Id, true);
+        GameObject go = new GameObject("empty");
+        go.AddComponent<UIWidget>();
+        CueDurabilityDlgCtr empty = UIMgr2D.Instance().dlgPanelCtr.cueDurabilityDlgCtr = go.AddComponent<CueDurabilityDlgCtr>();
+        empty.content = new GameObject("content");
+        empty.dsp_UILabel = empty.durability_UILabel = empty.chargePrice_UILabel = go.AddComponent<UILabel>();
+        empty.cueIcon_UISprite = new GameObject("icon").AddComponent<UISprite>();
+        empty.property_UISprites = empty.bad_Property_UISprites = new[] { empty.cueIcon_UISprite, empty.cueIcon_UISprite, empty.cueIcon_UISprite, empty.cueIcon_UISprite };
+        UIMgr2D.Instance().menuPanelCtr = new GameObject("menu").AddComponent<MenuPanelCtr>();
+        UIMgr2D.Instance().menuPanelCtr.OnPlay8Ball_1v1();
+        Assert.True(empty.M_IsVisible);
         long coin = Player.coin;
 
+        empty.OnAutoRecharge();
+        Assert.True(NetTests.Fixture.StepUntil(() => asset.GetDurability(cue) == cue.m_Durability));
+        Assert.True(asset.IsCueAutoCharge(cue));
+        Assert.Equal(coin - cue.m_Charge, Player.coin);
+
+        for (int i = 1; i < cue.m_Durability; i++)
+            Play(net, mode.m_Id, true);
+        coin = Player.coin;
         Play(net, mode.m_Id, true);
         Assert.Equal(cue.m_Durability, asset.GetDurability(cue));
         Assert.Equal(coin - mode.m_EntryFee + mode.m_Reward - cue.m_Charge, Player.coin);
