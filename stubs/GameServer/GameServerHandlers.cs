@@ -725,18 +725,20 @@ namespace PoolServer
             CueState state;
             if (!p.cues.TryGetValue(cueId, out state))
                 return Var.RESULT_ERR_NOT_OWNED;
-            if (operateType != (int)CCCueChargeRequest.Types.OPERATE_TYPE.CHARGE)
+            bool open = operateType == (int)CCCueChargeRequest.Types.OPERATE_TYPE.OPEN;
+            // Auto-charge opened on a spent cue charges it at once, as at its last use, and is
+            // on only once that charge is paid.
+            if (operateType != (int)CCCueChargeRequest.Types.OPERATE_TYPE.CHARGE && (!open || state.leftUseTimes != 0))
             {
-                state.autoCharge = operateType == (int)CCCueChargeRequest.Types.OPERATE_TYPE.OPEN;
-                // Auto-charge opened on a spent cue charges it at once, as at its last use.
-                if (!state.autoCharge || state.leftUseTimes != 0)
-                    return Var.RESULT_OK;
+                state.autoCharge = open;
+                return Var.RESULT_OK;
             }
             CueData cue = CueData.GetCueDataById(cueId);
             if (p.coin < cue.m_Charge)
                 return Var.RESULT_ERR_COIN_NOT_EH;
             p.coin -= cue.m_Charge;
             state.leftUseTimes = cue.m_Durability;
+            state.autoCharge |= open;
             return Var.RESULT_OK;
         }
 

@@ -217,7 +217,8 @@ public class ServerTests
 
     /// <summary>
     /// Auto-charge recharges a cue for its charge price: opened from the empty-cue dialog, which the
-    /// menu's play shows for a spent cue, at once; then at the cue's last use in a won game.
+    /// menu's play shows for a spent cue, at once; then at the cue's last use in a won game. Refused
+    /// for want of coins, it leaves the player's record as it was.
     /// </summary>
     [Fact]
     public void AutoChargeRechargesASpentCueAndACueAtItsLastUse()
@@ -225,7 +226,7 @@ public class ServerTests
         NetMgr net = Login(true);
         CueData cue = CueOnSale(net);
         AssetData asset = GameData.Instance().assetData;
-        Dialog();
+        OperationResponseDlgCtr dlg = Dialog();
         DealMgr.Instance().BuyCue(cue);
         Assert.True(NetTests.Fixture.StepUntil(() => asset.IsOwnCue(cue)));
         net.ChangeCue(cue.m_Id);
@@ -255,6 +256,24 @@ public class ServerTests
         Play(net, mode.m_Id, true);
         Assert.Equal(cue.m_Durability, asset.GetDurability(cue));
         Assert.Equal(coin - mode.m_EntryFee + mode.m_Reward - cue.m_Charge, Player.coin);
+
+        // Refused: auto-charge closed, the cue spent by a lost all-in game that leaves no coins.
+        // The menu's coin check comes first, so the dialog is shown as the menu shows it.
+        DealMgr.Instance().CueChargeRequest(cue.m_Id, 2);
+        Assert.True(NetTests.Fixture.StepUntil(() => !asset.IsCueAutoCharge(cue)));
+        for (int i = 1; i < cue.m_Durability; i++)
+            Play(net, mode.m_Id, true);
+        Play(net, 0, false);
+        Assert.Equal(0, Player.coin);
+        empty.ShowIn(0.5f, cue);
+        empty.OnAutoRecharge();
+        Assert.True(NetTests.Fixture.StepUntil(() => dlg.operation_UILabel.text == "Open Cue Auto Charge Failed!"));
+        // The player read again; the coins are marked unknown until the record comes.
+        Player.coin = -1;
+        net.GetPlayerData(Player.id, 0, Player.name);
+        Assert.True(NetTests.Fixture.StepUntil(() => Player.coin == 0));
+        Assert.Equal(0, asset.GetDurability(cue));
+        Assert.False(asset.IsCueAutoCharge(cue));
     }
 
     /// <summary>
