@@ -337,7 +337,7 @@ public class AchGroupCtr : DoTweenAnimationPanel
     public int GetCenterId(Vector3 centerPot)
     {
         int left = 0;
-        int right = vItems.Length - 1;
+        int right = Mathf.Min(showItemNum, vItems.Length) - 1;
         int mid = 0;
         while (left <= right)
         {

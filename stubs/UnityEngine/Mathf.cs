@@ -18,6 +18,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 
         public static float Min(float a, float b) { return a < b ? a : b; }
+        public static int Min(int a, int b) { return a < b ? a : b; }
 
         // Halves round to the even number.
         public static float Round(float f) { return (float)Math.Round(f); }
