@@ -190,13 +190,14 @@ public class CameraSmoothFollow : MonoBehaviour
         float angle = MathUtil.AngleAroundAxis(transform.forward, Vector3.up, Vector3.Cross(transform.forward, Vector3.up));
         float top = 170;
         float bottom = 100;
-        if (Mathf.Abs(angle) < top && Mathf.Abs(angle) > bottom)
+        bool pitched = Mathf.Abs(angle) < top && Mathf.Abs(angle) > bottom;
+        if (pitched)
         {
             transform.RotateAround(targetPosition, transform.right, -delta.y * Time.deltaTime * 3);
         }
 
         angle = MathUtil.AngleAroundAxis(transform.forward, Vector3.up, Vector3.Cross(transform.forward, Vector3.up));
-        if (Mathf.Abs(angle) >= top || Mathf.Abs(angle) <= bottom)
+        if (pitched && (Mathf.Abs(angle) >= top || Mathf.Abs(angle) <= bottom))
         {
             transform.RotateAround(targetPosition, transform.right, delta.y * Time.deltaTime * 3);
         }
