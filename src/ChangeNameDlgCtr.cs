@@ -30,7 +30,7 @@ public class ChangeNameDlgCtr : DoTweenAnimationPanel {
 	/// </summary>
 	public void ShowIn(float duration)
 	{
-		content.transform.localScale=Vector3.one*0.5f;
+		content.transform.localScale=Vector3.one;
 		if(m_ShowInSequence==null)
 		{
 			m_ShowInSequence=DG.Tweening.DOTween.Sequence();
