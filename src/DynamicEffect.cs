@@ -44,8 +44,9 @@ public class DynamicEffect
         
         if (callBack_OnComplete != null)
         {
-            callBack_OnComplete();
+            Callback cb = callBack_OnComplete;
             callBack_OnComplete = null;
+            cb();
         }
         
     }
