@@ -13,7 +13,7 @@ public class LoadingSceneController : SceneCtr {
 	
 	void Awake () {
 		// The instance is replaced unconditionally by this object afterwards.
-		if (!g_Instance) {
+		if (g_Instance) {
 			GameObject.DestroyImmediate(g_Instance);
 		}
 		g_Instance = gameObject;
