@@ -140,16 +140,17 @@ public class NetMsgHandle_MenuScene : INetMessageCallback
 
         // Player data is refreshed before the dialog and menu redraw so that they show the new
         // balances.
-        GameData.Instance().poolData.UpdateSelfData_Base(response.Player);
+        if (response.Result == (int)CCGetTaskRewardResponse.Types.RESULT.OK)
+            GameData.Instance().poolData.UpdateSelfData_Base(response.Player);
 
         UIMgr2D.Instance().dlgPanelCtr.operationResponseDlgCtr.OnResponse_GetReward(response);
         UIMgr2D.Instance().UpdateUI_Menu();
 
-        // Type 0 rewards an achievement and type 1 a daily task; any other type updates only
-        // player data and UI.
-        if (response.Type == 0)
+        // A granted claim of type 0 rewards an achievement and one of type 1 a daily task; a
+        // refused claim changes neither them nor the player data.
+        if (response.Result == (int)CCGetTaskRewardResponse.Types.RESULT.OK && response.Type == 0)
             AchievementMgr.Instance().GetAchById(response.RequestItem.Id).Reward();
-        else if (response.Type == 1)
+        else if (response.Result == (int)CCGetTaskRewardResponse.Types.RESULT.OK && response.Type == 1)
         {
             DailyTaskMgr.Instance().GetDailyTaskById(response.RequestItem.Id).Reward();
             UIMgr2D.Instance().infPanelCtr.dailyTaskGroupCtr.UpdateAllItems();
