@@ -16,6 +16,7 @@ public class NetQualityCheck_Bad
     string sendData;
     byte[] buffer;
     int timeout;
+    bool pinging;
 
     SimpleTimer timer;//每秒发送一个ping请求
     
@@ -49,10 +50,13 @@ public class NetQualityCheck_Bad
 
     public void Send()
     {
-        // A synchronous Send blocks the calling thread for up to timeout milliseconds.
-        PingReply reply = pingSender.Send(serverIP, timeout, buffer, options);
-
-        DisplayReply(reply);
+        // SendAsync returns at once; the result arrives in PingCompletedCallback.
+        if (pinging)
+        {
+            return;
+        }
+        pinging = true;
+        pingSender.SendAsync(serverIP, timeout, buffer, options, null);
     }
 
     public void Update()
@@ -67,6 +71,7 @@ public class NetQualityCheck_Bad
     /// <param name="e"></param>
     private void PingCompletedCallback(object sender, PingCompletedEventArgs e)
     {
+        pinging = false;
         DebuggerUtil.Log("Ping completed.");
         
         if (e.Cancelled)
