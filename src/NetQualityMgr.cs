@@ -61,7 +61,6 @@ public class NetQualityMgr
             m_Ping = new Ping(m_ServerIP);
             m_IsPinging = true;
             m_TimeOutTimes = 0;
-            m_UnreachableTimes = 0;
         }
         else if (m_Ping.isDone)//正在ping
         {
