@@ -67,6 +67,7 @@ public class PlayChatGroupCtr : MonoBehaviour
 		
 		// These are shared NGUIText settings and must be set before measuring; they affect any
 		// later measuring that does not set them again.
+		dsp.UpdateNGUIText();
 		NGUIText.fontScale=1.0f;
 		NGUIText.rectWidth=780;
 		int width=(int)(NGUIText.CalculatePrintedSize(s).x*1.0f);

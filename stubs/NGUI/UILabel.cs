@@ -10,4 +10,11 @@ public class UILabel : UIWidget
         get { return mText; }
         set { mText = value ?? ""; }
     }
+
+    // Sets the shared measuring state of NGUIText to this label's own scale and width.
+    public void UpdateNGUIText()
+    {
+        NGUIText.fontScale = 1f;
+        NGUIText.rectWidth = mWidth;
+    }
 }
