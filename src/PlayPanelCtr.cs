@@ -159,6 +159,10 @@ public class PlayPanelCtr : MonoBehaviour {
 		{
 			Util3D.SetItemVisible(view_UISprite.parent,false);
 		}
+		else
+		{
+			Util3D.SetItemVisible(view_UISprite.parent,true);
+		}
 		chatSelectGroupCtr._Reset();
 		playTip.Clear();
 		Util3D.SetItemVisible(freeBallHandTip_UIWidget,false);
