@@ -54,6 +54,8 @@ public class PlayerInfDlgCtr : PlayerInfGroupCtr
         if (m_HideOutSequence == null) {
             m_HideOutSequence = DOTween.Sequence();
             m_HideOutSequence.Append(FadeOut(duration)).SetAutoKill(false).OnComplete(HideOver);
+
+            contentCtr.HideOut(duration);
         }
         else {
             m_HideOutSequence.Restart(true);
