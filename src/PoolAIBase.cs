@@ -463,6 +463,7 @@ public class PoolAIBase : PoolAI
         float maxstrength = 0;
         float maxangle = 0;
         float maxscore = 0;
+        int maxPocketId = targetPocketId;
         float cbX = balls[0].x;
         float cbY = balls[0].y;
         // Width of the sampled x range. x runs from -1170 to -1170 + width, giving about 1162 on
@@ -517,6 +518,7 @@ public class PoolAIBase : PoolAI
                 maxscore = this.score;
                 maxstrength = strength;
                 maxangle = angle;
+                maxPocketId = targetPocketId;
                 target = this.target;
                 tarx = x;
                 tary = y;
@@ -533,6 +535,7 @@ public class PoolAIBase : PoolAI
         strength = maxstrength*1.25f;
         angle = maxangle;
         ignoreLog = false;
+        targetPocketId = maxPocketId;
         // Restore the cue ball that the sampling moved.
         balls[0].x = cbX;
         balls[0].y = cbY;
@@ -868,7 +871,7 @@ public class PoolAIBase : PoolAI
             //在底台上寻找击打点及击打力度和角度
             balls[0].x = diffx;
             balls[0].y = diffy;
-            if (!checkRoad(balls, balls[ind].x, balls[ind].y, ind, len1))
+            if (!checkRoadBalls(balls, balls[ind].x, balls[ind].y, ind, len1))
             {
                 balls[0].x = zx;
                 balls[0].y = zy;
@@ -1082,7 +1085,7 @@ public class PoolAIBase : PoolAI
             //在底台上寻找击打点及击打力度和角度
             balls[0].x = diffx;
             balls[0].y = diffy;
-            if (!checkRoad(balls, zx, zy, ind, len1))
+            if (!checkRoadBalls(balls, zx, zy, ind, len1))
             {
                 balls[0].x = x;
                 balls[0].y = y;
@@ -1211,6 +1214,29 @@ public class PoolAIBase : PoolAI
         if (!b)
         {
             return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Ball-only part of checkRoad, for a cue ball placed at a mirrored point beyond a cushion.
+    /// </summary>
+    private bool checkRoadBalls(PoolBall[] balls, float tarx, float tary, int ind, float len)
+    {
+        float cos = (tarx - balls[0].x) / len;
+        float sin = (tary - balls[0].y) / len;
+        float r = balls[0].scale * 2;
+        for (int i = 1; i < balls.Length; i++)
+        {
+            if (i == ind || (balls[i].isAvailable == false))
+            {
+                continue;
+            }
+            float where = calcAimTargetWith(cos, sin, balls[i].x - balls[0].x, balls[i].y - balls[0].y, r);
+            if (where > 0 && where < len)
+            {
+                return false;
+            }
         }
         return true;
     }

@@ -72,15 +72,29 @@ public class SlipTests
     {
         public BankProbe() : base(null) { }
         public float Bank(PoolBall[] balls, int ind, int hole) { return checkPotByBlocker(balls, ind, hole); }
+        public float BankHit(PoolBall[] balls, int ind) { return checkShotByBlocker(balls, ind); }
     }
 
     [Fact]
-    public void TheAITakesNoCushionPotWhoseCushionContactIsInAnotherPocket()
+    public void TheAIBanksOffACushionButNotWhereTheContactIsInAPocket()
     {
         PoolBall[] balls = Rack(0, 1);
         balls[1].y = 200f;
         // Ball 1 at (0,200) to the top side pocket (point 3): the only bank sends the cue ball from (0,0) straight down to the bottom cushion at (0,-466.7), 28.6 from point 12 (0,-495.3), the bottom side pocket, which j < 6 never tested.
         Assert.Equal(-1f, new BankProbe().Bank(balls, 1, 3));
+
+        // Off a long cushion, away from the pockets: a bank hit from (-700,0) on ball 1 at
+        // (600,300), and a bank pot from (-120,-130) of ball 1 at (800,-350) into the bottom
+        // right pocket (point 9). The path from the mirrored cue ball crosses that cushion.
+        balls[0].x = -700f;
+        balls[1].x = 600f;
+        balls[1].y = 300f;
+        Assert.True(new BankProbe().BankHit(balls, 1) > 0);
+        balls[0].x = -120f;
+        balls[0].y = -130f;
+        balls[1].x = 800f;
+        balls[1].y = -350f;
+        Assert.True(new BankProbe().Bank(balls, 1, 9) > 0);
     }
 
     /// <summary>
