@@ -309,8 +309,7 @@ public class AssetData : RWData
         return tables.ContainsKey(Key(tableId));
     }
     /// <summary>
-    /// A new box starts at 0. Only an existing entry is incremented, so the first add records 0
-    /// rather than 1.
+    /// A new box starts at 1. An existing entry is incremented.
     /// </summary>
     public void AddBox(int id)
     {
@@ -322,6 +321,7 @@ public class AssetData : RWData
         else
         {
             DD_Box box = new DD_Box(id);
+            box.num = 1;
             boxes.Add(key, box);
         }
     }
@@ -370,7 +370,7 @@ public class AssetData : RWData
         return false;
     }
     /// <summary>
-    /// As with boxes, the first add creates an entry with count 0.
+    /// As with boxes, the first add creates an entry with count 1.
     /// </summary>
     public void AddFragment(int id)
     {
@@ -382,6 +382,7 @@ public class AssetData : RWData
         else
         {
             DD_Fragment fragment = new DD_Fragment(id);
+            fragment.num = 1;
             framgents.Add(key, fragment);
         }
     }
