@@ -31,6 +31,7 @@ public class TipDlgCtr : DoTweenAnimationPanel
         dsp_UILabel.text = tip;
 
         Util3D.SetItemVisible(this, true);
+        Util3D.SetItemVisible(done_Btn, true);
         Util3D.SetItemVisible(try_Btn, false);
         Util3D.SetItemVisible(cancle_Btn, false);
         m_IsVisible = true;
@@ -38,11 +39,13 @@ public class TipDlgCtr : DoTweenAnimationPanel
     //显示询问
     public void ShowAsk(string tip)
     {
-        // Question form: Done is hidden, and the other buttons keep their current visibility.
+        // Question form: Done is hidden, and Try and Cancel are shown.
         dsp_UILabel.text = tip;
 
         Util3D.SetItemVisible(this, true);
         Util3D.SetItemVisible(done_Btn, false);
+        Util3D.SetItemVisible(try_Btn, true);
+        Util3D.SetItemVisible(cancle_Btn, true);
     }
 
 
