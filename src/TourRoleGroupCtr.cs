@@ -211,7 +211,7 @@ public class TourRoleGroupCtr : MonoBehaviour
 
     private void OnLoseComplete()
     {
-        tourRoomCtr.CallBack_LoseAnimationComplete();
+        tourRoomCtr.OnLoseAnimationComplete();
     }
 
     public void PlayWinAnimation(TourRoomCtr tourRoomCtr)
@@ -235,6 +235,6 @@ public class TourRoleGroupCtr : MonoBehaviour
     }
     private void OnWinComplete()
     {
-        tourRoomCtr.CallBack_WinAnimationComplete();
+        tourRoomCtr.OnWinAnimationComplete();
     }
 }
