@@ -38,7 +38,7 @@ public class TourVsMatchGroupCtr : DoTweenAnimationPanel {
 
     public override bool IOnBackHide() {
         // Back is only honoured once the back button is shown, which happens after a lose
-        // animation.
+        // animation or the final win animation.
         if (!Util3D.IsActive(backBtn)) {
             return false;
         }
@@ -257,10 +257,20 @@ public class TourVsMatchGroupCtr : DoTweenAnimationPanel {
     }
 
     private void HandEnterOnTurn_3(bool isWin) {
-        // Turn 3 always plays the lose animation in the final room, whatever isWin says.
+        // Turn 3 plays the lose or win animation in the final room, depending on isWin.
         TourRoomCtr ctr = GetCurSelfAtTourRoom(2);
-        ctr.PlayLoseAnimation();
-        ctr.CallBack_LoseAnimationComplete = OnTurn3_FailAnimationComplete;
+        if (!isWin) {
+            ctr.PlayLoseAnimation();
+            ctr.CallBack_LoseAnimationComplete = OnTurn3_FailAnimationComplete;
+        } else {
+            ctr.PlayWinAnimation();
+            ctr.CallBack_WinAnimationComplete = OnTurn3_WinAnimationComplete;
+        }
+    }
+
+    private void OnTurn3_WinAnimationComplete() {
+        Util3D.SetItemVisible(backBtn, true);
+        waitting_UILabel.text = "You win";
     }
 
     private void OnTurn1_FailAnimationComplete() {
