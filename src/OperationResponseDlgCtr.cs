@@ -75,13 +75,15 @@ public class OperationResponseDlgCtr : DoTweenAnimationPanel {
     }
 
     /// <summary>
-    /// On the first hide only this panel's fade is created; the content hide tween is restarted
-    /// only on later calls, so it must already exist by then.
+    /// The first hide creates this panel's fade and the content's hide tween; later calls restart
+    /// both.
     /// </summary>
     public void HideOut(float duration) {
         if (m_HideOutSequence == null) {
             m_HideOutSequence = DOTween.Sequence();
 			m_HideOutSequence.Append(FadeOut(duration)).SetAutoKill(false).OnComplete(HideOver);
+
+            contentCtr.HideOut(duration);
         }
         else {
             m_HideOutSequence.Restart(true);

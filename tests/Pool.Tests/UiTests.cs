@@ -195,8 +195,7 @@ public class UiTests
 
     /// <summary>
     /// An achievement and then a daily task claimed from their items on the menu. Each OK closes
-    /// the result dialog (the second close restarts its content's hide, which nothing made), shows
-    /// the reward dialog and claims the item locally.
+    /// the result dialog with its content, shows the reward dialog and claims the item locally.
     /// </summary>
     [Fact]
     public void AnAchievementThenADailyTaskClaimedShowTheirRewardsAndStayClaimed()
