@@ -22,6 +22,7 @@ public class TipWidgetManager : MonoBehaviour {
     {
         dsp.text = s;
 
+        dsp.UpdateNGUIText();
         NGUIText.fontScale = 1f;
         NGUIText.rectWidth = 780;
         // Background width follows the measured text width plus 10 px padding on each side, with
