@@ -479,12 +479,12 @@ public class CueGroupCtr : MonoBehaviour
 
 
         //计算偏移量
-        Vector3 bottomPot = conerConners[2];
+        Vector3 topPot = conerConners[2];
         Vector3 coinPot = cueTitleItems[selectedTypeId].transform.position;
 
-        // The distance that brings the chosen type's title to the reference corner; the scroll
+        // The distance that brings the chosen type's title to the view's top corner; the scroll
         // view is shifted by it, then by half a title height.
-        Vector3 alertVec = bottomPot - coinPot;//能拨动的距离
+        Vector3 alertVec = topPot - coinPot;//能拨动的距离
 
         Vector3 svWorldPot = uiScrollView.transform.position;
 
@@ -527,14 +527,14 @@ public class CueGroupCtr : MonoBehaviour
     {
         Vector3[] conerConers = uiScrollView.panel.worldCorners;
 
-        Vector3 topPot = itemNodeTf.InverseTransformPoint(conerConers[0]);
+        Vector3 bottomPot = itemNodeTf.InverseTransformPoint(conerConers[0]);
 
         for (int i = 0; i < cueTitleItems.Length; i++)
         {
-            // Scans the titles from last to first; the first one above the view's top corner marks
-            // the lit type, so the tab follows scrolling.
+            // Scans the titles from last to first; the first one above the view's bottom corner
+            // marks the lit type, so the tab follows scrolling.
             Vector3 pot = cueTitleItems[4 - i - 1].transform.localPosition;
-            if (pot.y > topPot.y)
+            if (pot.y > bottomPot.y)
             {
                 selectedTypeId = 3 - i;//0 ,1 ,2 ,3
                 break;
