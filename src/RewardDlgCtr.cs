@@ -103,10 +103,11 @@ public class RewardDlgCtr : DoTweenAnimationPanel
         Util3D.SetItemVisible(this, true, true);
         // The caller's list is used and emptied in place, not copied.
         this.rewardDlgDatas = rgds;
+        // Set before ShowNext, so an empty list that closes the dialog at once leaves it false.
+        isShowing = true;
         ShowNext();
         // Cleared after ShowNext, so any callback left from an earlier queue is dropped.
         this.callBack_HideOver = null;
-        isShowing = true;
         this.dsp_UILabel.text = dsp;
     }
 

@@ -277,6 +277,10 @@ public class UiTests
         page.GetComponentsInChildren<DailyTaskItem>(true)[0].OnCollect();
         Assert.True(NetTests.Fixture.StepUntil(() => reward.M_IsVisible));
         Assert.True(task.IsCompleted);
+
+        // A list with nothing in it closes the dialog at once, and it no longer says it is showing.
+        reward.StartShowRewardData(new System.Collections.Generic.List<RewardDlgData>());
+        Assert.False(reward.IsShowing);
     }
 
     /// <summary>
